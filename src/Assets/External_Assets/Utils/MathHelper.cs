@@ -63,8 +63,8 @@ namespace Assets.External_Assets.Utils
 
             // Waypoint size (persentage)
             float waypointSize = 1.0f / (float)indexLast;
-            // The remainder of t within one segment, rescaled to 0..1 by _getT below.
-            float currentMoveSize = t % waypointSize;
+            // The part of t within the current segment, rescaled to 0..1 by _getT below.
+            float currentMoveSize = t - currentWaypointIndex * waypointSize;
             float t2 = _getT(0, waypointSize, currentMoveSize);
 
             return _pointOnLine(waypointA, waypointB, t2);

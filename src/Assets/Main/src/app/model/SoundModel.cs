@@ -1,5 +1,4 @@
 using Assets.Main.src.app.model.gui;
-using strange.extensions.mediation.impl;
 using System;
 using System.Collections.Generic;
 using System.Linq;

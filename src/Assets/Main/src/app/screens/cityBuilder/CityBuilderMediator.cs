@@ -8,7 +8,6 @@ using Assets.Main.src.app.screens.dailyBonus;
 using Assets.Main.src.app.screens.startScreen;
 using Assets.Main.src.app.specialOffer;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using Newtonsoft.Json;
 using strange.extensions.signal.impl;
 using System;

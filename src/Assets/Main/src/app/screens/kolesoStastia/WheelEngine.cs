@@ -6,7 +6,6 @@ using DG.Tweening;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Core;
 
 namespace Assets.Main.src.app.screens.kolesoStastia
 {
