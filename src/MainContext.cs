@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 using Assets.Main.src;
 using Assets.Main.src.app.model;
-using Assets.Main.src.app.services;
 using Assets.Main.src.app;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.checkUpdate;
@@ -14,15 +13,14 @@ using System;
 using System.Security.Cryptography;
 using Assets.External_Assets.Utils.time;
 using Assets.External_Assets.Utils.time.timeoutManager;
-using Assets.External_Assets.Utils.retrier;
 using Assets.External_Assets.Utils.time.timeManager;
 using Assets.Main.src.app.specialOffer;
-using Assets.External_Assets.Utils.retrier.operations;
-using Assets.Main.src.app.components.customObjectivTask.operations;
-using Assets.Main.src.app.gui;
-using Assets.Main.src.app.gui.helpers;
-using Assets.Main.src.app.gui.components.buttons;
 using Assets.External_Assets.Utils.components;
+using Assets.External_Assets.Utils;
+using Assets.Main.src.app.model.server;
+using Assets.Main.src.app.components.ads;
+using Assets.Main.src.app.screens.dailyBonus;
+using Assets.Main.src.app.tutorial;
 
 public class MainContext : MonoBehaviour {
     public static MainContext Instance;
@@ -35,6 +33,22 @@ public class MainContext : MonoBehaviour {
         Instance = this;
         Application.runInBackground = true;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+
+        // No scene holds the services, so the start makes them here, the saved game first.
+        GameModel.Load();
+        CanvasScalerAdvanced = gameObject.AddComponent<CanvasScalerAdvanced>();
+        gameObject.AddComponent<ScreenHolder>();
+        gameObject.AddComponent<InternetChecker>();
+        gameObject.AddComponent<PaymentsScript>();
+        gameObject.AddComponent<ServerModel>();
+        gameObject.AddComponent<SoundModel>();
+        gameObject.AddComponent<ProfileScript>();
+        gameObject.AddComponent<BrainScript>();
+        gameObject.AddComponent<StatsScript>();
+        gameObject.AddComponent<EffectHelper>();
+        gameObject.AddComponent<AdsController>();
+        gameObject.AddComponent<BonusControllerScript>();
+        gameObject.AddComponent<TutorialScript>();
     }
     
     void Start() {

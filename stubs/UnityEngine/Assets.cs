@@ -67,6 +67,9 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         Texture2D() { }
+        /// <summary>Nothing is drawn, so reading the screen leaves the texture blank.</summary>
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
     }
 
     public class Sprite : Object

@@ -45,13 +45,18 @@ namespace UnityEngine
         }
 
         /// <summary>Clears the world: every object, script, coroutine, tween and input, the clock, and every static
-        /// reference that the program holds to an object of the world.</summary>
+        /// reference or callback that the program holds to an object of the world.</summary>
         public static void Reset()
         {
             foreach (Type t in typeof(EngineLoop).Assembly.GetTypes())
                 if (!t.ContainsGenericParameters)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsLiteral && !f.IsInitOnly && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+                    {
+                        if (f.IsLiteral || f.IsInitOnly) continue;
+                        if (typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+                        else if (typeof(Delegate).IsAssignableFrom(f.FieldType) && f.GetValue(null) is Delegate d)
+                            f.SetValue(null, d.GetInvocationList().Where(x => !(x.Target is Object)).Aggregate((Delegate)null, Delegate.Combine));
+                    }
             s_Objects = new List<GameObject>(); s_Behaviours = new List<MonoBehaviour>(); s_Coroutines = new List<Coroutine>();
             s_Invokes = new List<InvokeEntry>(); s_Destroys = new List<KeyValuePair<Object, float>>(); s_Suspend = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); DG.Tweening.TweenEngine.Clear();
