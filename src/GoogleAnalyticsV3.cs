@@ -2,9 +2,13 @@ using UnityEngine;
 
 
 /// <summary>
-/// Both overloads discard their arguments, so every call records nothing.
+/// All overloads discard their arguments, so every call records nothing.
 /// </summary>
 public class GoogleAnalyticsV3 {
+
+    public void LogEvent(string category, string action, string label)
+    {
+    }
 
     public void LogEvent(string crosspromo, string p1, string p2, int p3)
     {

@@ -22,6 +22,8 @@ using Assets.Main.src.app.components.ads;
 using Assets.Main.src.app.screens.dailyBonus;
 using Assets.Main.src.app.tutorial;
 
+// Starts after the services it made, so their Start has run when it shows the first screen.
+[DefaultExecutionOrder(100)]
 public class MainContext : MonoBehaviour {
     public static MainContext Instance;
 

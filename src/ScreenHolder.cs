@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Shows screens and popups by their prefab id. A screen (an id ending in "Screen") is made once
 /// and kept, hidden while another screen shows; popups stack over it and are destroyed when
-/// closed. SIGNAL_SCREEN_CHANGED tells the id now on top after every show and close.
+/// closed; both screens exist from the start. SIGNAL_SCREEN_CHANGED tells the id now on top after every show and close.
 /// </summary>
 public class ScreenHolder : MonoBehaviour
 {
@@ -23,6 +23,18 @@ public class ScreenHolder : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+    }
+
+    private void Start()
+    {
+        // The scene holds every screen from the start; those not shown yet wait hidden.
+        foreach (string id in new[] { ScreenIds.CityBuilderScreen, ScreenIds.LevelScreen })
+        {
+            if (!m_Screens.ContainsKey(id) && (m_Screens[id] = Create(id)) != null)
+            {
+                m_Screens[id].gameObject.SetActive(false);
+            }
+        }
     }
 
     public void ShowScreen(string id, params object[] initParams)

@@ -24,9 +24,10 @@ namespace UnityEngine
         public static void Tick(float seconds)
         {
             Time.Advance(seconds);
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            MonoBehaviour[] ordered = s_Behaviours.OrderBy(ExecutionOrder).ToArray();
+            foreach (MonoBehaviour mb in ordered)
                 if (!mb.m_Started && mb.m_Awoken && mb.isActiveAndEnabled && mb.IsAlive) { mb.m_Started = true; Message.Send(mb, "Start"); }
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            foreach (MonoBehaviour mb in ordered)
                 if (mb.m_Started && mb.isActiveAndEnabled && mb.IsAlive) Message.Send(mb, "Update");
             foreach (InvokeEntry inv in s_Invokes.ToArray())
             {
@@ -36,13 +37,16 @@ namespace UnityEngine
             }
             foreach (Coroutine c in s_Coroutines.ToArray()) if (!c.m_EndOfFrame) c.Resume(false);
             DG.Tweening.TweenEngine.Update(Time.deltaTime, Time.unscaledDeltaTime);
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            foreach (MonoBehaviour mb in s_Behaviours.OrderBy(ExecutionOrder).ToArray())
                 if (mb.m_Started && mb.isActiveAndEnabled && mb.IsAlive) Message.Send(mb, "LateUpdate");
             foreach (Coroutine c in s_Coroutines.ToArray()) if (c.m_EndOfFrame) c.Resume(true);
             s_Coroutines.RemoveAll(c => c.m_Done);
             foreach (var d in s_Destroys.ToArray())
                 if (d.Value <= Time.time) { s_Destroys.Remove(d); DestroyNow(d.Key); }
         }
+
+        static int ExecutionOrder(MonoBehaviour mb) =>
+            (mb.GetType().GetCustomAttributes(typeof(DefaultExecutionOrder), true).FirstOrDefault() as DefaultExecutionOrder)?.order ?? 0;
 
         /// <summary>Clears the world: every object, script, coroutine, tween and input, the clock, and every static
         /// reference or callback that the program holds to an object of the world.</summary>

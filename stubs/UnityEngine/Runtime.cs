@@ -42,7 +42,7 @@ namespace UnityEngine
 
     public enum TextAlignment { Left, Center, Right }
 
-    public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
+    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
     public static class Screen
     {
@@ -182,4 +182,11 @@ namespace UnityEngine
         public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
     }
     public class PropertyAttribute : Attribute { }
+    /// <summary>The script's place in the frame: lower orders run their Start and Update first.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DefaultExecutionOrder : Attribute
+    {
+        public int order { get; }
+        public DefaultExecutionOrder(int order) { this.order = order; }
+    }
 }

@@ -53,9 +53,20 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
-namespace UnityEngine.UI
+namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    /// <summary>Nothing is drawn, so best fit keeps the font size that the text asks for.</summary>
+    public class TextGenerator
+    {
+        internal UI.Text m_Text;
+        public int fontSizeUsedForBestFit => m_Text.fontSize;
+    }
+}
+
+namespace UnityEngine.UI
+{
 
     public class Graphic : MonoBehaviour
     {
@@ -77,6 +88,7 @@ namespace UnityEngine.UI
         public Font font;
         public TextAnchor alignment;
         public bool resizeTextForBestFit;
+        public TextGenerator cachedTextGenerator => new TextGenerator { m_Text = this };
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
         /// <summary>Width the text needs: its length times a glyph of 0.55 of the font size.</summary>
         public float preferredWidth => m_Text.Length * fontSize * 0.55f;

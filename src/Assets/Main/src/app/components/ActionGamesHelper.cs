@@ -3,7 +3,6 @@ namespace Assets.Main.src.app.components
     using Assets.External_Assets.Utils.time;
     using Assets.Main.src.app.model;
     using Assets.Main.src.app.screens;
-    using Assets.Main.src.app.screens.actionGames;
     using System;
     using UnityEngine;
 

@@ -7,7 +7,6 @@ namespace Assets.Main.src.app.components
 	using Soomla.Store;
 	using src.app.popup;
 	using Random = UnityEngine.Random;
-	using src.app.control;
 	using Newtonsoft.Json.Utilities;
 	using External_Assets.Utils;
 	using src.app.specialOffer;

@@ -1,9 +1,7 @@
-using Assets.Main.src.app.model.gui;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Assets.Main.src.app.model.gui.main;
 using System.IO;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets.Main.src.game.slots;
 
 namespace Assets.Main.src.game.common
 {

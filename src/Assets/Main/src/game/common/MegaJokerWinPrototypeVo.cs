@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Main.src.game.slots;
 
 namespace Assets.Main.src.game.common
 {

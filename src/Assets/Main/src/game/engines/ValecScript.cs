@@ -21,7 +21,7 @@ namespace Assets.Main.src.game.engines {
         int _currentLastItemTypeIndex = 0;
 
 
-        public void Init(string prefabId, int itemHeight, int valecHeight,bool createStaticItems) {
+        public void Init(string prefabId, int itemHeight, int valecHeight,bool createStaticItems = false) {
             _prefabId = prefabId;
             _itemHeight = itemHeight;
             _valecHeight = valecHeight;

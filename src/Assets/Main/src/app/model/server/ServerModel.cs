@@ -17,7 +17,7 @@ namespace Assets.Main.src.app.model.server
         public static ServerModel Instance;
         public ServerConfingVO CurrentServerConfig;
         public Signal CurrentServerConfigChanged = new Signal();
-        private string ServerURL = "http://config-host.example/slotsCity/serverConfig.php?v=" + SettingsConstats.APP_VERSION;
+        private string ServerURL = SettingsConstats.ServerUrl + SettingsConstats.APP_VERSION;
 
         void Awake()
         {

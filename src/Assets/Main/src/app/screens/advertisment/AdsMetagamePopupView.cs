@@ -1,4 +1,3 @@
-using Assets.External_Assets.Drarofen.src.app;
 using Assets.External_Assets.Utils;
 using Assets.External_Assets.Utils.time.timeManager;
 using Assets.External_Assets.NotificationsAndroid;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Assets.Main.src.app.screens.cityBuilder.menu;
 using Assets.Main.src.app.screens.startScreen;
 
 namespace Assets.Main.src.app.screens.cityBuilder

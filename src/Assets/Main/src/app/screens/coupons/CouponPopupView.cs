@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Assets.External_Assets.Utils;
 using Assets.Main.src.app.components;
-using Assets.Main.src.app.components.ads.AdsController;
+using static Assets.Main.src.app.components.ads.AdsController;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.specialOffer;
 using Assets.Main.src.app.screens.startScreen;
@@ -94,7 +94,7 @@ namespace Assets.Main.src.app.screens.coupons
 
             else
             {
-                string url = "http://coupons.example/coupons/coupons.php?k=" + key;
+                string url = SettingsConstats.CouponServerUrl + key;
                 WWW www = new WWW(url);
                 StartCoroutine(WaitForRequest(www));
             }

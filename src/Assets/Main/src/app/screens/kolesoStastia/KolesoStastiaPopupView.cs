@@ -1,9 +1,7 @@
 using Assets.Main.src.app.components;
-using Assets.Main.src.app.gui.shop;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screens.kolesoStastia;
 using Assets.Main.src.app.utils;
-using Assets.Main.src.game.engines.lucky;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

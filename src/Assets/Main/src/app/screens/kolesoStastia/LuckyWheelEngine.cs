@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Main.src.app.model;
-using Assets.Main.src.game.engines.lucky;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -55,10 +55,11 @@ namespace Assets.Main.src.app.screens.levelScreen
 	    public override void Init(params object[] initParams)
 		{
 			base.Init();
+		    // The slot comes as ShowScreen("LevelScreen", slotsDefinition); both the soundtrack
+		    // and the level prefab come from it.
+		    _CurrentSlotsDefinition = (SlotsDefinition) initParams[0];
 		    PlaySoundTrack();
 
-		    // _CurrentSlotsDefinition must be set before Init is called, because both the
-		    // soundtrack and the level prefab come from it.
 		    LoadLevel(_CurrentSlotsDefinition._LevelPrefabId);
 		}
 

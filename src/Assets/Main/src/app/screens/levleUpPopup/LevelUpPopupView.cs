@@ -6,14 +6,12 @@ using Assets.Main.src.app.screens.levelScreen;
 using Assets.Main.src.app.components;
 using Assets.Main.src.game;
 using DG.Tweening;
-using SimpleJSON;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Main.src.app.tutorial;
 using Assets.Main.src.app.utils;
 using Assets.Main.src.app.components.ads;
-using Assets.External_Assets.Utils.EffectExtensions;
 using Assets.Main.src.app.screens.miniGames;
 using Assets.Main.src.app.screens.miniGames.kosiky;
 

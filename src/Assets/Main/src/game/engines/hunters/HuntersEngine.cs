@@ -122,20 +122,20 @@ namespace Assets.Main.src.game.engines.hunters {
         public void StartAutoSpin() {
             if (ListaBot.SpinButton.interactable) {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Autospin);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
                 SpinButtonClick();
             } else {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Autospin);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
             }
         }
 
         public void StopAutoSpin() {
             _isAutoSpin = false;
             if (_isWin) {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Collect);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             } else {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Spin);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 
             RefreshButtons();
@@ -288,9 +288,9 @@ namespace Assets.Main.src.game.engines.hunters {
             ListaBot.SpinButton.interactable = true;
             RefreshButtons();
             if (_isAutoSpin) {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Autospin);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
             } else {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Spin);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 
             if (_isAutoSpin) {
@@ -715,7 +715,7 @@ namespace Assets.Main.src.game.engines.hunters {
             if (_totalWin > 0 && !_isFeatureSpin) {
                 _isWin = true;
                 if (!_isAutoSpin) {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Collect);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 ListaBot.BetPanel.SetActive(false);
@@ -1469,7 +1469,7 @@ namespace Assets.Main.src.game.engines.hunters {
             if (_vyhra > 0) {
                 _isWin = true;
                 if (!_isAutoSpin) {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.State.Collect);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 ListaBot.BetPanel.SetActive(false);

@@ -141,13 +141,13 @@ namespace Assets.Main.src.game.engines.tigers
             if (ListaBot.SpinButton.interactable)
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_AUTOSPIN);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
                 SpinButtonClick();
             }
             else
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_AUTOSPIN);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
             }
         }
 
@@ -156,11 +156,11 @@ namespace Assets.Main.src.game.engines.tigers
             _isAutoSpin = false;
             if (_isWin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_COLLECT);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_SPIN);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
             RefreshButtons();
         }
@@ -363,11 +363,11 @@ namespace Assets.Main.src.game.engines.tigers
             RefreshButtons();
             if (_isAutoSpin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_AUTOSPIN);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTO_SPIN);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_SPIN);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
             if (_isAutoSpin)
             {
@@ -980,7 +980,7 @@ namespace Assets.Main.src.game.engines.tigers
                 // 12, not 12.5.
                 _totalWin += (int)(_sazka * v._betWinMultiplier);
                 _totalWinMultiplier += v._betWinMultiplier;
-                if (v._lineNumber == TigersWinLineVo.LN_BONUS_GRAJ)
+                if (v._lineNumber == TigersWinLineVo.LINE_NUMBER_BONUS)
                 {
                     bonusGrajReacting = true;
                 }
@@ -993,7 +993,7 @@ namespace Assets.Main.src.game.engines.tigers
                 _isWin = true;
                 if (!_isAutoSpin)
                 {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_COLLECT);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 ListaBot.BetPanel.SetActive(false);
@@ -1055,7 +1055,7 @@ namespace Assets.Main.src.game.engines.tigers
             }
             if (tigerD && tigerC && tigerB)
             {
-                var winline = new TigersWinLineVo { _betWinMultiplier = 0, _lineNumber = TigersWinLineVo.LN_TIGER_EYE, _symbolType = TigersShowContainerScript.SHOW_CASE_TIGER_D };
+                var winline = new TigersWinLineVo { _betWinMultiplier = 0, _lineNumber = TigersWinLineVo.LINE_NUMBER_TIGER_EYE, _symbolType = TigersShowContainerScript.SHOW_CASE_TIGER_D };
                 _vyherneKombinacie.Add(winline);
             }
         }
@@ -1196,7 +1196,7 @@ namespace Assets.Main.src.game.engines.tigers
         /// </summary>
         private void SpocitajBonuses()
         {
-            var winline = new TigersWinLineVo { _lineNumber = TigersWinLineVo.LN_BONUS_GRAJ, _symbolType = TigersShowContainerScript.SHOW_CASE_BONUS };
+            var winline = new TigersWinLineVo { _lineNumber = TigersWinLineVo.LINE_NUMBER_BONUS, _symbolType = TigersShowContainerScript.SHOW_CASE_BONUS };
             foreach (var v in _valce)
             {
                 for (int i = 1; i < 4; i++)
@@ -1338,17 +1338,17 @@ namespace Assets.Main.src.game.engines.tigers
             var allLines = new TigersWinLineVo();
             for (int i = 0; i < _vyherneKombinacie.Count; i++)
             {
-                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LN_TIGER_EYE)
+                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LINE_NUMBER_TIGER_EYE)
                 {
                     _winAnimationSequence.InsertCallback(time, ShowTigerEye);
                     time += 1.5f;
                 }
                 // The jackpot window opens once the stored counter has reached 19 before this hit.
-                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LN_TIGER_EYE && GameModel.Instance._GameState.TigersJackpotCounter >= 19)
+                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LINE_NUMBER_TIGER_EYE && GameModel.Instance._GameState.TigersJackpotCounter >= 19)
                 {
                     tigerEyeJackpot = true;
                 }
-                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LN_BONUS_GRAJ)
+                if (_vyherneKombinacie[i]._lineNumber == TigersWinLineVo.LINE_NUMBER_BONUS)
                 {
                     bonusGame = true;
                     bonusLine = _vyherneKombinacie[i];
@@ -1363,8 +1363,8 @@ namespace Assets.Main.src.game.engines.tigers
                             allLines._items.Add(item);
                         }
                     }
-                    allLines._lineNumber = TigersWinLineVo.LN_ALL;
-                    allLines._symbolType = TigersWinLineVo.LN_ALL;
+                    allLines._lineNumber = TigersWinLineVo.ALL_LINES;
+                    allLines._symbolType = TigersWinLineVo.ALL_LINES;
                     allLines._betWinMultiplier += _vyherneKombinacie[i]._betWinMultiplier;
                     
                 }
@@ -1450,12 +1450,12 @@ namespace Assets.Main.src.game.engines.tigers
                 {
                     winline._items[i].Animate(winline._symbolType, i, winline._items.Count, ColorDef.COLOR_WHITE, winline._lineNumber);
                 }
-                if (winline._lineNumber == TigersWinLineVo.LN_BONUS_GRAJ)
+                if (winline._lineNumber == TigersWinLineVo.LINE_NUMBER_BONUS)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.TigersBonusWin, false, 0, float.MaxValue, float.MaxValue);
                 }
 
-                if (winline._lineNumber == TigersWinLineVo.LN_ALL)
+                if (winline._lineNumber == TigersWinLineVo.ALL_LINES)
                 {
                     // The high-win sound is used above a summed multiplier of 9.
                     SoundManager.PlaySFX(winline._betWinMultiplier > 9 ? SoundModel.Instance.TigersWinHigh : SoundModel.Instance.TigersWinLow, false, 0, float.MaxValue, float.MaxValue);
@@ -1619,7 +1619,7 @@ namespace Assets.Main.src.game.engines.tigers
                 _isWin = true;
                 if (!_isAutoSpin)
                 {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.SPIN_BUTTON_COLLECT);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 ListaBot.BetPanel.SetActive(false);
@@ -1935,11 +1935,11 @@ namespace Assets.Main.src.game.engines.tigers
             {
                 p.BetWinMultiplier += v._betWinMultiplier;
 
-                if (v._lineNumber == TigersWinLineVo.LN_BONUS_GRAJ)
+                if (v._lineNumber == TigersWinLineVo.LINE_NUMBER_BONUS)
                 {
                     p.IsBonusGame = true;
                 }
-                if (v._lineNumber == TigersWinLineVo.LN_TIGER_EYE)
+                if (v._lineNumber == TigersWinLineVo.LINE_NUMBER_TIGER_EYE)
                 {
                     p.IsTigerEye = true;
                 }

@@ -4,7 +4,6 @@ using Assets.External_Assets.Utils.screenshot;
 using Assets.External_Assets.TSFX.core;
 using Assets.External_Assets.Utils;
 using DG.Tweening;
-using Assets.Main.src.components;
 using Assets.Main.src.app.components;
 
 namespace Assets.Main.src.game.engines.tigers

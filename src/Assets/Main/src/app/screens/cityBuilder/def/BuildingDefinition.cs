@@ -65,7 +65,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.def
 
 		public int __TotalPrice;
 
-		public BuildingDefinition(string BuildingDefinitionId, bool isDecor, string prefab, int price, string spriteIcon, string tittle, string description, int timesBuy, BuildingDefinition.Category category, string upgradeBuildingDefinitionId, bool isFirsBuilding, int levelNeed, bool canSell, BuildingDefinition.InfoboxType infoboxType) : base(BuildingDefinitionId)
+		public BuildingDefinition(string BuildingDefinitionId, bool isDecor, string prefab, int price, string spriteIcon, string tittle, string description, int timesBuy, BuildingDefinition.Category category, string upgradeBuildingDefinitionId, bool isFirsBuilding, int levelNeed, bool canSell, BuildingDefinition.InfoboxType infoboxType = BuildingDefinition.InfoboxType.CLASSIC) : base(BuildingDefinitionId)
 		{
 			this._IsDecor = isDecor;
 			this._Prefab = prefab;

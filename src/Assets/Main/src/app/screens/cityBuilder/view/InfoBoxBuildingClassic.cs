@@ -1,6 +1,5 @@
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screens.cityBuilder.def;
-using Assets.Main.src.app.screens.cityBuilder.popUp;
 using Assets.Main.src.app.utils;
 using Assets.External_Assets.Utils.time.timeManager;
 using UnityEngine;
@@ -9,8 +8,6 @@ using Assets.Main.src.app.tutorial;
 
 using Assets.Main.src.app.screens.cityBuilder.custom;
 using Assets.Main.src.app.screens.cityBuilder.view.infobox;
-
-using Assets.External_Assets.Utils.Analytics;
 
 namespace Assets.Main.src.app.screens.cityBuilder.view
 {

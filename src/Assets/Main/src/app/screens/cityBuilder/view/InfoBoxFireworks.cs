@@ -18,12 +18,13 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
         /// </summary>
         protected override void FirstSetOnChange()
         {
-            _FireworksSlider.value = m_FireworksBuildingVO.Synchronization;
             _FireworksTimeSlider.value = m_FireworksBuildingVO.TimeInterval;
 
             // The delay can never exceed the interval, e.g. an interval of 5 s clamps a delay of 8
-            // s down to 5 s.
+            // s down to 5 s. The limit is set before the delay, so a delay within this building's
+            // interval is not cut by the previous building's one.
             _FireworksSlider.maxValue = _FireworksTimeSlider.value;
+            _FireworksSlider.value = m_FireworksBuildingVO.Synchronization;
             if (_FireworksSlider.value > _FireworksTimeSlider.value)
             {
                 _FireworksSlider.value = _FireworksTimeSlider.value;

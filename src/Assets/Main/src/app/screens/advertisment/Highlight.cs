@@ -1,0 +1,39 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Main.src.app.screens.advertisment
+{
+    /// <summary>
+    /// Lights an image with an override colour: SetLight keeps it lit or not, ResetHighlight
+    /// flashes it once and fades back to that state.
+    /// </summary>
+    public class Highlight : MonoBehaviour
+    {
+        public Image Image;
+        public Color LightColor = Color.white;
+        public float FadeTime = 0.5f;
+
+        private Color m_NormalColor;
+        private bool m_Light;
+
+        void Awake()
+        {
+            m_NormalColor = Image.color;
+        }
+
+        public void SetLight(bool on)
+        {
+            m_Light = on;
+            Image.DOKill();
+            Image.color = on ? LightColor : m_NormalColor;
+        }
+
+        public void ResetHighlight()
+        {
+            Image.DOKill();
+            Image.color = LightColor;
+            Image.DOColor(m_Light ? LightColor : m_NormalColor, FadeTime);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Assets.Main.src.app.screens.kolesoStastia
+{
+	public class SwitchToHowHotButton : MonoBehaviour
+	{
+		public GameObject _Fire;
+
+		public void FireEnabled(bool enabled)
+		{
+			_Fire.SetActive(enabled);
+		}
+	}
+}

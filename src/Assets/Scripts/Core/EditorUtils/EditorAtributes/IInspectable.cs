@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Core.EditorUtils.EditorAtributes
+{
+    /// <summary>
+    /// A component whose ShowAsButton methods the inspector offers as buttons.
+    /// </summary>
+    public interface IInspectable
+    {
+    }
+}
