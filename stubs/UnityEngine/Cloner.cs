@@ -134,16 +134,18 @@ namespace UnityEngine
         {
             JObject root = JObject.Parse(File.ReadAllText(file));
             var nodes = new List<KeyValuePair<GameObject, JObject>>();
+            var nulls = new HashSet<(object, string)>();
             GameObject go = Build(root, path.Split('/').Last(), null, nodes);
             foreach (var n in nodes)
                 foreach (JObject cj in (n.Value["components"] as JArray ?? new JArray()).Cast<JObject>())
                 {
                     Type ct = FindType((string)cj["type"]);
                     object comp = typeof(Transform).IsAssignableFrom(ct) ? n.Key.transform : n.Key.GetComponents<Component>().First(c => c.GetType() == ct);
-                    foreach (JProperty p in cj.Properties()) if (p.Name != "type") SetMember(comp, p.Name, p.Value, go, n.Key);
+                    foreach (JProperty p in cj.Properties())
+                        if (p.Name != "type") { SetMember(comp, p.Name, p.Value, go, n.Key); if (p.Value.Type == JTokenType.Null) nulls.Add((comp, p.Name)); }
                 }
             foreach (var n in nodes)
-                foreach (Component c in n.Key.m_Components.ToArray()) AddBlankChildren(c);
+                foreach (Component c in n.Key.m_Components.ToArray()) AddBlankChildren(c, nulls);
             return go;
         }
 
@@ -164,11 +166,12 @@ namespace UnityEngine
 
         static readonly string[] s_EngineNamespaces = { "UnityEngine", "UnityEngine.UI" };
 
-        // An engine part that the file leaves unset gets a blank child holding that part.
-        static void AddBlankChildren(Component c)
+        // An engine part that the file leaves unset gets a blank child holding that part; one the file sets to null stays null.
+        static void AddBlankChildren(Component c, HashSet<(object, string)> nulls)
         {
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
+                if (nulls.Contains((c, f.Name))) continue;
                 Type t = f.FieldType;
                 if (t.IsAbstract || !s_EngineNamespaces.Contains(t.Namespace) || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) continue;
                 if (f.GetValue(c) is Object o && !ReferenceEquals(o, null)) continue;
@@ -176,7 +179,7 @@ namespace UnityEngine
                 child.transform.m_Parent = c.transform; c.transform.m_Children.Add(child.transform);
                 Component part = t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) ? child.transform : child.AddComponent(t);
                 f.SetValue(c, t == typeof(GameObject) ? (object)child : part);
-                AddBlankChildren(part);
+                AddBlankChildren(part, nulls);
             }
         }
 

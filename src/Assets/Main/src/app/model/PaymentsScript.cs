@@ -121,6 +121,14 @@ namespace Assets.Main.src.app.model
         }
 
         /// <summary>
+        /// Buys a pack on the market; the store answers the purchase through its events.
+        /// </summary>
+        public void BuyItem(string itemId)
+        {
+            StoreInventory.BuyItem(itemId);
+        }
+
+        /// <summary>
         /// Coins of a coin pack, or spins of a lucky-spin pack; 0 for an unknown id.
         /// </summary>
         public int GetCreditsPackValueById(string itemId)

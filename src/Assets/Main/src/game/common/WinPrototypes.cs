@@ -4,6 +4,8 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using Assets.Main.src.app.model;
+using Assets.Main.src.game.engines.hunters;
+using Assets.Main.src.game.engines.tigers;
 using Newtonsoft.Json;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -50,7 +52,8 @@ namespace Assets.Main.src.game.common
         /// </summary>
         public void InitWinData(string levelId)
         {
-            if (m_WinExpectations.ContainsKey(levelId))
+            // The generator (IS_GENERATOR_MODE) starts from no data and writes the files loaded here.
+            if (m_WinExpectations.ContainsKey(levelId) || HuntersEngine.IS_GENERATOR_MODE || TigersEngine.IS_GENERATOR_MODE)
             {
                 return;
             }

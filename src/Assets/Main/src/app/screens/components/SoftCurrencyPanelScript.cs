@@ -96,7 +96,7 @@ namespace Assets.Main.src.app.screens.components
 
         private void StopAutoSpin()
         {
-            if (LevelScreenView.Instance != null && LevelScreenView.Instance._currentLevel != null)
+            if (LevelScreenView.Instance._currentLevel != null)
             {
                 LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>().StopAutoSpin();
             }

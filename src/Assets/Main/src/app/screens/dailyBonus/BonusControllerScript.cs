@@ -7,6 +7,8 @@ using UnityEngine;
 
 namespace Assets.Main.src.app.screens.dailyBonus
 {
+    // Starts after MainContext, whose Start sets up the timers, offers and update check used here.
+    [DefaultExecutionOrder(101)]
     public class BonusControllerScript :MonoBehaviour
     {
         public static BonusControllerScript Instance;

@@ -154,6 +154,10 @@ namespace Assets.Main.src.app.screens.dailyBonus
             // popup.
             if (BonusControllerScript.Instance.DailyBonusTimeRemaining < 0)
             {
+                // Locked like the double's close, so a second tap cannot collect again while the
+                // scroll runs.
+                CloseButton.interactable = false;
+                DoubleButton.interactable = false;
                 var shift = ScrollContent.GetComponent<RectTransform>().sizeDelta.x / 2f - ScrollContent.transform.parent.GetComponent<RectTransform>().sizeDelta.x / 2f;
                 shift += 0.01f;
                 ScrollContent.transform.DOLocalMoveX(shift, 0.1f).SetEase(Ease.Linear).OnComplete(delegate { CollectBonus(); });

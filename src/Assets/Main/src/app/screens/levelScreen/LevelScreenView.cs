@@ -91,6 +91,9 @@ namespace Assets.Main.src.app.screens.levelScreen
             // Win data for this level is initialised before the level is instantiated.
             WinPrototypes.Instance.InitWinData(levelId);
             _currentLevel = Instantiate(Resources.Load<GameObject>(levelId));
+            // The top bar's buttons go to each level in turn, so an earlier level's listeners are dropped.
+            MenuButton.onClick.RemoveAllListeners();
+            BackButton.onClick.RemoveAllListeners();
 		    _currentLevel.GetComponent<ILevelEngine>().MenuButton = MenuButton;
 		    _currentLevel.GetComponent<ILevelEngine>().BackButton = BackButton;
 

@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 namespace Assets.Main.src.game.engines.hunters {
     public class HuntersEngine : MonoBehaviour, ILevelEngine {
-        public const bool IS_GENERATOR_MODE = false;
+        public static bool IS_GENERATOR_MODE = false;
 
         public ListaBotScript ListaBot { get; set; }
 
@@ -87,6 +87,9 @@ namespace Assets.Main.src.game.engines.hunters {
             _valce = new List<ValecScript> { Valec1, Valec2, Valec3, Valec4, Valec5 };
 
             DefineLines();
+            if (IS_GENERATOR_MODE) {
+                Generuj();
+            }
 
             ListaBot.SpinButton.onClick.AddListener(SpinButtonClick);
             ListaBot.SazkaPlusButton.onClick.AddListener(SazkaPlusButtonClick);

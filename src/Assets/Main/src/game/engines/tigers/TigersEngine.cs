@@ -17,7 +17,7 @@ namespace Assets.Main.src.game.engines.tigers
 {
     public class TigersEngine:MonoBehaviour, ILevelEngine
     {
-        public const bool IS_GENERATOR_MODE = false;
+        public static bool IS_GENERATOR_MODE = false;
         public int _sazka { get; set; }
 
         public ValecScript Valec1;
@@ -103,6 +103,10 @@ namespace Assets.Main.src.game.engines.tigers
             };
 
             DefineLines();
+            if (IS_GENERATOR_MODE)
+            {
+                Generuj();
+            }
 
             ListaBot.SpinButton.onClick.AddListener(SpinButtonClick);
             ListaBot.SazkaPlusButton.onClick.AddListener(SazkaPlusButtonClick);
