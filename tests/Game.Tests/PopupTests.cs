@@ -77,7 +77,7 @@ namespace Game.Tests
             Assert.Equal(3000 + 8000 + 10000, State.SoftCurrency);
         }
 
-        static void CollectTheDailyBonus()
+        internal static void CollectTheDailyBonus()
         {
             World.Tap(World.Popup<DailyBonusEndlessPopupView>().CloseButton);
             World.Wait(1.5f);

@@ -69,12 +69,6 @@ namespace Game.Tests
             Assert.True(done());
         }
 
-        static void CollectTheDailyBonus()
-        {
-            World.Tap(World.Popup<DailyBonusEndlessPopupView>().CloseButton);
-            World.Wait(1.5f);
-        }
-
         static CouponPopupView OpenCoupons()
         {
             World.Tap(CityBuilderScreenView.Instance._MenuButton);
@@ -143,7 +137,7 @@ namespace Game.Tests
         public void ARequiredVersionAboveTheAppsShowsTheUpdatePopupAndTheUpdatePaysOnce()
         {
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             int coins = State.SoftCurrency;
 
             // This app (19) is older than the built-in config requires (20).
@@ -177,7 +171,7 @@ namespace Game.Tests
             all[key] = JObject.Parse("{ 'active': true, 'result': [ { 'type': 'addGold', 'value': 1000 } ] }");
             File.WriteAllText(file, all.ToString());
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             int coins = State.SoftCurrency;
 
             Send(OpenCoupons(), key);
@@ -199,7 +193,7 @@ namespace Game.Tests
         public void TheDeveloperCodesRunTheirBranches()
         {
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             CityBuilderStorageVO friend = JsonConvert.DeserializeObject<CityBuilderStorageVO>(CityBuilderMediator.DEFAULT_CITY);
             Send(OpenCoupons(), "showcity " + ZipHelper.Compress(JsonConvert.SerializeObject(friend).Replace("\"", "'")));
             Assert.Empty(ScreenHolder.Instance._openedPopups);
@@ -216,7 +210,7 @@ namespace Game.Tests
         public void EachChestOpensAfterItsAdAndTheFifthPaysTheMysteryBonus()
         {
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             int coins = State.SoftCurrency;
 
             // Opening the popup plays the first chest's ad at once.
@@ -258,7 +252,7 @@ namespace Game.Tests
         public void TheSlotsAdButtonAppearsWhenCoinsRunLowAndPaysAfterItsAd()
         {
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             PaymentsScript.Instance.AddSoftCurrency(100 - State.SoftCurrency);
             ScreenHolder.Instance.ShowScreen("LevelScreen", SlotsFactory.GetDefinitions().First(x => x._LevelPrefabId == "Levels/Hunters"));
             World.Wait(1f);
@@ -276,7 +270,7 @@ namespace Game.Tests
             WithServerConfig(c => c["CrossPromoItems"] = JArray.Parse("[ { 'PackageName': 'partner.app', 'Reward': 5000, 'MaxImpressions': 3 } ]"), () =>
             {
                 World.Start();
-                CollectTheDailyBonus();
+                PopupTests.CollectTheDailyBonus();
                 WaitFor(() => Config.CrossPromoItems.Count == 1);
 
                 // The second session offers it as it starts.
@@ -306,7 +300,7 @@ namespace Game.Tests
         public void TheOptionsTogglesAreSavedAndAppliedAfterARestart()
         {
             World.Start();
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             World.Tap(CityBuilderScreenView.Instance._MenuButton);
             OptionsPopupView options = World.Popup<OptionsPopupView>();
             Assert.False(options.PaytableItem.activeSelf);
@@ -341,7 +335,7 @@ namespace Game.Tests
             TutorialScript tutorial = TutorialScript.Instance;
             Assert.Equal(1, State.TutorialStepIdCurrent);
             // Step 1 shows when the city is on top again, over the ride.
-            CollectTheDailyBonus();
+            PopupTests.CollectTheDailyBonus();
             Assert.True(tutorial.TutorialPrefabs[0].activeSelf);
             Assert.True(tutorial._Background.Background.activeSelf);
             Building ride = CityBuilderMediator.Instance._CityBuilderControler.GetBuilding(CityBuilderMediator.DEFAULT_BUILDING_SLOT_RIDE);

@@ -1,5 +1,6 @@
 using Assets.External_Assets.Utils.time.timeManager;
 using Assets.Main.src.app.model;
+using System.Collections.Generic;
 using System.Threading;
 using Xunit;
 
@@ -30,6 +31,25 @@ namespace Game.Tests
             Assert.True(TimeManager.Instance.IsRunning("test"));
             Thread.Sleep(1100);
             Assert.True(TimeManager.Instance.IsExpired("test"));
+        }
+    
+        [Fact]
+        public void PopupsStackAndEachShowAndCloseSignalsTheIdOnTop()
+        {
+            World.Start();
+            ScreenHolder.Instance.CloseAllPopups();
+            var ids = new List<string>();
+            ScreenHolder.Instance.SIGNAL_SCREEN_CHANGED.AddListener(ids.Add);
+
+            ScreenHolder.Instance.ShowScreen("OptionsPopup");
+            ScreenHolder.Instance.ShowScreen("NoInternetPopup");
+            ScreenHolder.Instance.ShowScreen("NoSuchPopup");
+            Assert.Equal(2, ScreenHolder.Instance._openedPopups.Count);
+            ScreenHolder.Instance.CloseLastPopup();
+            ScreenHolder.Instance.CloseAllPopups();
+
+            Assert.Empty(ScreenHolder.Instance._openedPopups);
+            Assert.Equal(new[] { "OptionsPopup", "NoInternetPopup", "OptionsPopup", "CityPrefabs/CityBuilderScreen" }, ids);
         }
     }
 }
