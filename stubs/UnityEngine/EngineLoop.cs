@@ -1,6 +1,6 @@
 // Stand-in for the game engine's player loop (no such class in the engine): Tick(seconds) runs one frame
-// (Start, Update, Invoke, coroutines, tweens, LateUpdate, end of frame, pending Destroy); Reset() clears the
-// world and reloads static state, as the engine does when play starts again.
+// (Start, Update, Invoke, coroutines, tweens, LateUpdate, end of frame, pending Destroy, in the scripts' execution
+// order); Reset() clears the world between runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
