@@ -245,13 +245,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSlotsListOpensAnUnlockedSlot()
+        public void TheSlotsListOpensAnUnlockedSlotAndNamesTheLevelOfALockedOne()
         {
             World.Start();
             World.Tap(Screen._SlotsButton);
             Button[] items = Items(World.Popup<CitySlotsPopUpView>()._ScrollRect);
             Assert.Equal(new[] { "HUNTERS", "TIGERS" }, items.Select(Title));
-            Assert.False(items[1].interactable);
+            World.Tap(items[1]);
+            NeedLevelPopupView notice = World.Popup<NeedLevelPopupView>();
+            Assert.Equal("Need Level 10", notice.LevelText.text);
+            Assert.False(LevelScreenView.Instance.gameObject.activeSelf);
+            World.Tap(notice.ContinueButton);
+            Assert.Null(World.Popup<NeedLevelPopupView>());
             World.Tap(items[0]);
             Assert.True(LevelScreenView.Instance.gameObject.activeSelf);
             Assert.Equal("HUNTERS", LevelScreenView.Instance._CurrentSlotsDefinition._Tittle);
@@ -320,11 +325,18 @@ namespace Game.Tests
             Assert.Equal(string.Format("City Value: ${0:#,##0}", value), World.Popup<CityStatsPopUpView>().GetComponentInChildren<CityValueInfo>()._Tittle.text);
             World.Tap(World.Popup<CityStatsPopUpView>()._SellCityButton);
             int coins = Coins;
+            int ride = BuildingFactory.GetVO<InfoBuildingVO>(CityBuilderMediator.DEFAULT_BUILDING_SLOT_RIDE).TotalPrice;
             World.Tap(World.Popup<SellCityPopUpView>()._YesButton);
-            Assert.Equal(coins + value, Coins);
-            // The ride may not be sold.
+            // The ride may not be sold, so it is not paid for.
+            Assert.Equal(coins + value - ride, Coins);
             Assert.Equal(CityBuilderMediator.DEFAULT_BUILDING_SLOT_RIDE, View._Building.Single()._UniqId);
             Assert.Empty(ScreenHolder.Instance._openedPopups);
+
+            World.Tap(Screen._StatsButton);
+            World.Tap(World.Popup<CityStatsPopUpView>()._SellCityButton);
+            Assert.Equal("0", World.Popup<SellCityPopUpView>()._ValueText.text);
+            World.Tap(World.Popup<SellCityPopUpView>()._YesButton);
+            Assert.Equal(coins + value - ride, Coins);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using Assets.External_Assets.NotificationsAndroid;
 using Assets.External_Assets.Utils;
 using Assets.External_Assets.Utils.time.timeManager;
 using Assets.Main.src;
+using Assets.Main.src.app;
 using Assets.Main.src.app.checkUpdate;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
@@ -13,6 +14,8 @@ using Assets.Main.src.app.model.server;
 using Assets.Main.src.app.screens.advertisment;
 using Assets.Main.src.app.screens.cityBuilder;
 using Assets.Main.src.app.screens.cityBuilder.defSlots;
+using Assets.Main.src.app.screens.cityBuilder.def;
+using Assets.Main.src.app.screens.cityBuilder.popUp.shop;
 using Assets.Main.src.app.screens.cityBuilder.popUp.slots;
 using Assets.Main.src.app.screens.cityBuilder.storage;
 using Assets.Main.src.app.screens.components;
@@ -21,6 +24,7 @@ using Assets.Main.src.app.screens.crossPromo;
 using Assets.Main.src.app.screens.dailyBonus;
 using Assets.Main.src.app.screens.exitGame;
 using Assets.Main.src.app.screens.levelScreen;
+using Assets.Main.src.app.screens.levleUpPopup;
 using Assets.Main.src.app.screens.options;
 using Assets.Main.src.app.screens.paytablePopup;
 using Assets.Main.src.app.screens.purchaseReward;
@@ -28,6 +32,7 @@ using Assets.Main.src.app.screens.startScreen;
 using Assets.Main.src.app.tutorial;
 using Assets.Main.src.game;
 using Assets.Main.src.game.components;
+using Assets.Main.src.game.engines.hunters;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -219,6 +224,8 @@ namespace Game.Tests
             World.Wait(3.5f);
             Assert.Equal(1, State.AdsMetagameIndex);
             Assert.Equal(coins + 400, State.SoftCurrency);
+            World.Wait(0.5f);
+            Assert.Equal(0.2f, chests.ProgressBarLine.fillAmount, 3);
 
             // The next ad loads only after the grace period.
             World.Tap(chests.TruhliceList[1].CollectButton);
@@ -227,7 +234,8 @@ namespace Game.Tests
             {
                 World.Wait(10f);
                 World.Tap(chests.TruhliceList[i].CollectButton);
-                World.Wait(3.5f);
+                World.Wait(4f);
+                Assert.Equal((i + 1) / 5f, chests.ProgressBarLine.fillAmount, 3);
             }
             Assert.Equal(coins + 3800, State.SoftCurrency);
             Assert.Equal(5, State.AdsMetagameIndex);
@@ -363,6 +371,37 @@ namespace Game.Tests
 
             World.Restart();
             Assert.Equal(5, State.TutorialStepIdCurrent);
+        }
+
+        [Fact]
+        public void TheTutorialsShopStepFramesTheBuildingTheLevelUnlocked()
+        {
+            SlotTests.StartWithCoins(100000);
+            State.CurrentLevel = ProfileScript.Instance.PlayerLevelList[11];
+            State.Experience = State.CurrentLevel.NeedXp;
+            State.TutorialStepIdCurrent = TutorialScript.Step7Id;
+            GameModel.Instance.Save(false);
+            World.Restart();
+
+            // The level-up to 13 unlocks the Circus Hotel; step 7 frames the shop button.
+            HuntersEngine engine = SlotTests.Open<HuntersEngine>("Levels/Hunters");
+            ProfileScript.Instance.SetExperience(ProfileScript.Instance.PlayerLevelList[12].NeedXp);
+            SlotTests.Spin(engine, 3);
+            // The level-up shows once the win is collected.
+            World.Tap(engine.ListaBot.SpinButton);
+            World.Wait(2.5f);
+            World.Tap(World.Popup<LevelUpPopupView>().GoToCityButton);
+            World.Wait(2f);
+            World.Tap(CityBuilderScreenView.Instance._ShopButton);
+            Assert.Equal(TutorialScript.Step8Id, State.TutorialStepIdCurrent);
+            Assert.True(TutorialScript.Instance.TutorialPrefabs[7].activeSelf);
+            Assert.False(CityShopPopUpView.Instance._ScrollRect.enabled);
+            Button first = CityShopPopUpView.Instance._ScrollRect.content.GetComponentsInChildren<Button>()[0];
+            Assert.Equal(BuildingFactory.GetDefinition<BuildingDefinition>(BuildingFactory.BuildingCircusHotel)._Tittle, first.transform.Find("Title").GetComponent<Text>().text);
+            World.Tap(first);
+            World.Tick();
+            Assert.Equal(BuildingFactory.BuildingCircusHotel, CityBuilderMediator.Instance._CityBuilderView.CurrentSelected()._BuildingDefinitionId);
+            Assert.Equal(TutorialScript.Step9Id, State.TutorialStepIdCurrent);
         }
     }
 }

@@ -222,6 +222,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATigerEyeSpinPaysWhatTheBrainDraws()
+        {
+            StartWithCoins(0);
+            Open<TigersEngine>("Levels/Tigers");
+            State.TigersEyeNextCounter = 0;
+            UnityEngine.Random.InitState(1);
+            List<TigersWinPrototypeVo> eyes = Enumerable.Range(0, 100)
+                .Select(i => (TigersWinPrototypeVo)WinPrototypes.Instance.GetPrototypeByBrainType(BrainScript.WIN_EXPECTATION_BRAIN_LOOSE, "Levels/Tigers")).ToList();
+            Assert.All(eyes, x => Assert.True(x.IsTigerEye));
+            // The loose table draws up to 4x, and a draw past its total loses.
+            Assert.All(eyes, x => Assert.InRange(x.BetWinMultiplier, 0f, 4f));
+            Assert.Contains(eyes, x => !x.IsWin);
+        }
+
+        [Fact]
         public void BackReturnsToTheCityAndSendsTheSessionStats()
         {
             // Opened from the city's slots list.

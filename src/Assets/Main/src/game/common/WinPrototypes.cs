@@ -71,14 +71,15 @@ namespace Assets.Main.src.game.common
 
         public IWinPrototypeVo GetPrototypeByBrainType(int brainType, string levelId)
         {
-            // Tigers counts its paid spins down to the next tiger eye (7 to 11 spins); the spin
-            // that reaches 0 shows the eye.
-            if (levelId == "Levels/Tigers" && GameModel.Instance._GameState.TigersEyeNextCounter == 0)
-            {
-                return GetRandom(TigersWinPrototypesList.Concat(TigersLosePrototypesList).Where(x => x.IsTigerEye));
-            }
             int draw = Random.Range(0, WIN_EXPECTATION_RANGE);
             MultiplierChanceVo chance = m_WinExpectations[levelId].Find(x => x.BrainType == brainType).MultiplierChanceList.Find(x => draw < x.SumCount);
+            // Tigers counts its paid spins down to the next tiger eye (7 to 11 spins); the spin
+            // that reaches 0 shows the eye with the drawn result. No eye layout holds the free
+            // games, so a draw of them loses like a draw past the table.
+            if (levelId == "Levels/Tigers" && GameModel.Instance._GameState.TigersEyeNextCounter == 0)
+            {
+                return chance != null && chance.Multiplier > 0 ? GetNearest(TigersWinPrototypesList.Where(x => x.IsTigerEye), chance.Multiplier) : GetRandom(TigersLosePrototypesList.Where(x => x.IsTigerEye));
+            }
             return chance != null ? GetRandomByWinMultiplier(chance.Multiplier, levelId) : GetRandomLoosePrototype(levelId);
         }
 

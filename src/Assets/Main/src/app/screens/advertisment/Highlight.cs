@@ -16,6 +16,8 @@ namespace Assets.Main.src.app.screens.advertisment
 
         private Color m_NormalColor;
         private bool m_Light;
+        // Only the colour fade is killed; other tweens on the same image (a bar's fill) run on.
+        private Tween m_Fade;
 
         void Awake()
         {
@@ -25,15 +27,15 @@ namespace Assets.Main.src.app.screens.advertisment
         public void SetLight(bool on)
         {
             m_Light = on;
-            Image.DOKill();
+            if (m_Fade != null) m_Fade.Kill();
             Image.color = on ? LightColor : m_NormalColor;
         }
 
         public void ResetHighlight()
         {
-            Image.DOKill();
+            if (m_Fade != null) m_Fade.Kill();
             Image.color = LightColor;
-            Image.DOColor(m_Light ? LightColor : m_NormalColor, FadeTime);
+            m_Fade = Image.DOColor(m_Light ? LightColor : m_NormalColor, FadeTime);
         }
     }
 }

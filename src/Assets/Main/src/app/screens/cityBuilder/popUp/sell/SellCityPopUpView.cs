@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Assets.Main.src.app.screens.cityBuilder.popUp.sell
 {
     /// <summary>
-    /// Asks before the whole city is sold for the city value.
+    /// Asks before the whole city is sold for the value of the buildings that can be sold.
     /// </summary>
     public class SellCityPopUpView : ScreenView
     {
@@ -25,7 +25,8 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.sell
         public override void Init(params object[] initParams)
         {
             base.Init();
-            m_Value = CityHelper.GetCityStats()._CityValue;
+            m_Value = 0;
+            BuildingFactory.m_InfoVOs.ForEach(x => { if (!x.Sold && BuildingFactory.GetDefinition<BuildingDefinition>(x.BuildingDefinitionId)._CanSell) m_Value += x.TotalPrice; });
             _ValueText.text = string.Format("{0:#,##0}", m_Value);
         }
 

@@ -9,8 +9,8 @@ using UnityEngine.UI;
 namespace Assets.Main.src.app.screens.cityBuilder.popUp.shop
 {
     /// <summary>
-    /// Lists the buildings and decorations for sale, locked below their level or once bought
-    /// as often as allowed; a tap buys through the city and closes to the placement.
+    /// Lists the buildings and decorations for sale, those the level unlocked first, locked below
+    /// their level or once bought as often as allowed; a tap buys through the city and closes to the placement.
     /// </summary>
     public class CityShopPopUpView : ScreenView
     {
@@ -32,7 +32,10 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.shop
             base.Init();
             TutorialScript.Instance.lastUnlockedBuildings = new List<BuildingDefinition>();
             TutorialScript.Instance.RefreshNotifications();
-            foreach (BuildingDefinition definition in BuildingFactory.GetDefinitions())
+            // What the player's level unlocked comes first, where the tutorial frames the first entry.
+            List<BuildingDefinition> definitions = CityHelper.GetUnlockedBuildingsByLevel(GameModel.Instance._GameState.CurrentLevel.LevelID);
+            definitions.AddRange(BuildingFactory.GetDefinitions().FindAll(x => !definitions.Contains(x)));
+            foreach (BuildingDefinition definition in definitions)
             {
                 if (definition._Category == BuildingDefinition.Category.UPGRADE)
                 {

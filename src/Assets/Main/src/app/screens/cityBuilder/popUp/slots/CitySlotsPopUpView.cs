@@ -9,7 +9,8 @@ using UnityEngine.UI;
 namespace Assets.Main.src.app.screens.cityBuilder.popUp.slots
 {
     /// <summary>
-    /// Lists the slot machines, locked below their level; a tap on an open one starts it.
+    /// Lists the slot machines, locked below their level; a tap on an open one starts it, on a
+    /// locked one tells the level it needs.
     /// </summary>
     public class CitySlotsPopUpView : ScreenView
     {
@@ -39,7 +40,6 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.slots
                 bool locked = definition._LevelNeed > GameModel.Instance._GameState.CurrentLevel.LevelID;
                 item.transform.Find("Lock").gameObject.SetActive(locked);
                 Button button = item.GetComponent<Button>();
-                button.interactable = !locked;
                 SlotsDefinition slot = definition;
                 button.onClick.AddListener(() => SlotClick(slot));
             }
@@ -48,6 +48,11 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.slots
         private void SlotClick(SlotsDefinition definition)
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
+            if (definition._LevelNeed > GameModel.Instance._GameState.CurrentLevel.LevelID)
+            {
+                ScreenHolder.Instance.ShowScreen(ScreenIds.NeedLevelPopup, definition._LevelNeed);
+                return;
+            }
             ScreenHolder.Instance.ShowScreen(ScreenIds.LevelScreen, definition);
         }
 
