@@ -10,7 +10,8 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.shop
 {
     /// <summary>
     /// Lists the buildings and decorations for sale, those the level unlocked first, locked below
-    /// their level or once bought as often as allowed; a tap buys through the city and closes to the placement.
+    /// their level or once bought as often as allowed; a tap buys through the city and closes to
+    /// the placement.
     /// </summary>
     public class CityShopPopUpView : ScreenView
     {

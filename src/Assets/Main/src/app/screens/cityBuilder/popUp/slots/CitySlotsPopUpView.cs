@@ -41,14 +41,14 @@ namespace Assets.Main.src.app.screens.cityBuilder.popUp.slots
                 item.transform.Find("Lock").gameObject.SetActive(locked);
                 Button button = item.GetComponent<Button>();
                 SlotsDefinition slot = definition;
-                button.onClick.AddListener(() => SlotClick(slot));
+                button.onClick.AddListener(() => SlotClick(slot, locked));
             }
         }
 
-        private void SlotClick(SlotsDefinition definition)
+        private void SlotClick(SlotsDefinition definition, bool locked)
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
-            if (definition._LevelNeed > GameModel.Instance._GameState.CurrentLevel.LevelID)
+            if (locked)
             {
                 ScreenHolder.Instance.ShowScreen(ScreenIds.NeedLevelPopup, definition._LevelNeed);
                 return;
