@@ -140,7 +140,7 @@ public class CityBuilderView : MonoBehaviour
 		m_AllLayers = _Layers.Cast<LayerParallax>().ToList().Concat(_ParallaxLayers).ToList();
 		// Every layer, building or parallax, goes into one list so field of view and parallax are
 		// recomputed in a single pass; a layer's list index drives its vertical spacing.
-		m_AllLayers.OrderByDescending(x => x._OrderingZ);
+		m_AllLayers = m_AllLayers.OrderByDescending(x => x._OrderingZ).ToList();
 		// The content size is captured here so SetFreeViewPort(false) can restore it after a
 		// temporary widening.
 		m_WidthSizeOnInit = _ScrollRect.content.sizeDelta;

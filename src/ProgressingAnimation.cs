@@ -94,7 +94,7 @@ public class ProgressingAnimation : MonoBehaviour {
 
     /// <summary>
     /// Needs Start to have run, since pairs is built there. The count is raised to 2, then capped
-    /// at pairs.Length - 1; the cap wins, so the last sprite is never launched.
+    /// at pairs.Length; the cap wins.
     /// </summary>
     public void Animate(int sprites)
     {
@@ -102,9 +102,9 @@ public class ProgressingAnimation : MonoBehaviour {
         {
             sprites = 2;
         }
-        if (sprites > pairs.Length - 1)
+        if (sprites > pairs.Length)
         {
-            sprites = pairs.Length - 1;
+            sprites = pairs.Length;
         }
         for (int i = 0; i < sprites; i++)
         {

@@ -157,6 +157,8 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>False, as in a release build; only a test sets it.</summary>
+        public static bool isDebugBuild;
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);

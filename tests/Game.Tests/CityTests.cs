@@ -157,6 +157,12 @@ namespace Game.Tests
             World.Tick();
             World.Tap(InfoBox._TakeButton);
             Assert.Equal(coins + 2000, Coins);
+
+            // Without its timer the building shows neither a timer nor a take.
+            TimeManager.Instance.RemoveTimer(TimeActionBuildingDefinition.PREFIX_TIME_ID + balloon._UniqId);
+            World.Tick();
+            Assert.False(InfoBox._TimerContainer.gameObject.activeSelf);
+            Assert.False(InfoBox._TakeButton.gameObject.activeSelf);
         }
 
         [Fact]

@@ -51,6 +51,13 @@ namespace Game.Tests
             Randomizer.ShuffleList(list);
             Assert.NotEqual(Enumerable.Range(0, 20), list);
             Assert.Equal(Enumerable.Range(0, 20), list.OrderBy(i => i));
+            // This seed's first draw is 1, the top of Random.value's range.
+            UnityEngine.Random.InitState(1077281552);
+            Randomizer.ShuffleList(list);
+            UnityEngine.Random.InitState(1077281552);
+            int[] array = list.ToArray();
+            Randomizer.ShuffleArray(array);
+            Assert.Equal(Enumerable.Range(0, 20), array.OrderBy(i => i));
 
             Randomizer r = Randomizer.Instance();
             Assert.False(r.SanceInTime("bonus", 1f, 0f));

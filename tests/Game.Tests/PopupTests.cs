@@ -132,10 +132,14 @@ namespace Game.Tests
             Assert.Contains(win, new[] { 200, 1000, 2000, 8000 });
             Assert.Equal(3000 + win, State.SoftCurrency);
 
+            UnityEngine.Sprite screenshot = game.BgImage.sprite;
             World.Tap(game.PlayAgainButton);
             Assert.Equal(0, State.LuckySpins);
             Assert.False(game.CloseButton.interactable);
             Assert.All(game.BasketList, b => Assert.True(b.interactable));
+            // The first round's screenshot is freed.
+            World.Tick();
+            Assert.True(screenshot == null);
         }
 
         static NoCashPopupView SpinInHunters()

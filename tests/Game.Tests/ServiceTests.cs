@@ -199,6 +199,12 @@ namespace Game.Tests
         {
             World.Start();
             PopupTests.CollectTheDailyBonus();
+            // A release build takes them for coupon keys.
+            Send(OpenCoupons(), "clearcurrency");
+            Assert.Equal(3000, State.SoftCurrency);
+            ScreenHolder.Instance.CloseAllPopups();
+
+            Debug.isDebugBuild = true;
             CityBuilderStorageVO friend = JsonConvert.DeserializeObject<CityBuilderStorageVO>(CityBuilderMediator.DEFAULT_CITY);
             Send(OpenCoupons(), "showcity " + ZipHelper.Compress(JsonConvert.SerializeObject(friend).Replace("\"", "'")));
             Assert.Empty(ScreenHolder.Instance._openedPopups);
@@ -209,6 +215,10 @@ namespace Game.Tests
             Assert.True(State.CurrentLevel.LevelID > 1);
             Send(OpenCoupons(), "clearcurrency");
             Assert.Equal(0, State.SoftCurrency);
+            // The daily bonus comes back a minute later.
+            Send(OpenCoupons(), "dreward");
+            World.Tick();
+            Assert.InRange(BonusControllerScript.Instance.DailyBonusTimeRemaining, 0, 60);
         }
 
         [Fact]
@@ -402,6 +412,14 @@ namespace Game.Tests
             World.Tick();
             Assert.Equal(BuildingFactory.BuildingCircusHotel, CityBuilderMediator.Instance._CityBuilderView.CurrentSelected()._BuildingDefinitionId);
             Assert.Equal(TutorialScript.Step9Id, State.TutorialStepIdCurrent);
+
+            // Steps shown only by the tap before them go on after a restart to the next one a screen shows.
+            World.Restart();
+            Assert.Equal(TutorialScript.Step14Id, State.TutorialStepIdCurrent);
+            State.TutorialStepIdCurrent = TutorialScript.Step16Id;
+            GameModel.Instance.Save(false);
+            World.Restart();
+            Assert.Equal(TutorialScript.Step17Id, State.TutorialStepIdCurrent);
         }
     }
 }

@@ -102,7 +102,8 @@ namespace Game.Tests
             Assert.Equal("400", popup.CreditsText.text);
             Assert.Equal("100", popup.MaxBetText.text);
 
-            // x1: the reward, and the level's new max bet on the slot.
+            // x1: the reward once, even when tapped twice, and the level's new max bet on the slot.
+            World.Tap(popup.CloseButton);
             World.Tap(popup.CloseButton);
             World.Wait(2f);
             Assert.Null(World.Popup<LevelUpPopupView>());
@@ -119,6 +120,16 @@ namespace Game.Tests
             World.Wait(2f);
             Assert.Equal(coins - 100 + 1800, State.SoftCurrency);
             Assert.Equal(1, State.FreeQuadUsed);
+
+            // Leaving for the city pays x1, and x4 can no longer be taken while the popup goes.
+            ProfileScript.Instance.SetExperience(ProfileScript.Instance.PlayerLevelList[16].NeedXp);
+            SlotTests.Spin(engine, 3);
+            popup = World.Popup<LevelUpPopupView>();
+            coins = State.SoftCurrency;
+            World.Tap(popup.GoToCityButton);
+            World.Tap(popup.DoubleButton);
+            World.Wait(2f);
+            Assert.Equal(coins + State.CurrentLevel.RewardCoins, State.SoftCurrency);
         }
 
         [Fact]

@@ -72,9 +72,9 @@ namespace Assets.External_Assets.Utils
             int n = array.Length;
             for (int i = 0; i < n; i++)
             {
-                // r is in [i, n-1]; Random.value can return 1, which would make r equal n and go
-                // out of range.
-                int r = i + (int)(UnityEngine.Random.value * (n - i));
+                // r is in [i, n-1]; Random.value can return 1, which would make r equal n, so it is
+                // capped at n-1.
+                int r = Mathf.Min(i + (int)(UnityEngine.Random.value * (n - i)), n - 1);
                 T t = array[r];
                 array[r] = array[i];
                 array[i] = t;
@@ -87,7 +87,7 @@ namespace Assets.External_Assets.Utils
             int n = list.Count;
             for (int i = 0; i < n; i++)
             {
-                int r = i + (int)(UnityEngine.Random.value * (n - i));
+                int r = Mathf.Min(i + (int)(UnityEngine.Random.value * (n - i)), n - 1);
                 T t = list[r];
                 list[r] = list[i];
                 list[i] = t;

@@ -476,8 +476,6 @@ namespace Assets.Main.src.app
                                         44,
                                         true
                                     ));
-                // The first-building flag here is false, so Init's chain walk never starts from
-                // this entry.
                 m_AllList.Add(new BuildingDefinition(
                                       BuildingEiffelTower,
                                       false,
@@ -489,7 +487,7 @@ namespace Assets.Main.src.app
                                       1,
                                       BuildingDefinition.Category.BUILDING_INCOME_COIN,
                                        BuildingEiffelTowerUpg1,
-                                       false,
+                                       true,
                                        44,
                                        true
                                   ));

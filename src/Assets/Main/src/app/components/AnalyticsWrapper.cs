@@ -33,7 +33,7 @@ namespace Assets.Main.src.app.components
         {     
             var properties = new Dictionary<string, object>()
             {
-                {"building_id", count},
+                {"count", count},
             };
             InfinarioTrack("nordedor_games", properties);
         }

@@ -409,8 +409,6 @@ namespace Assets.Main.src.app.components
                 {
                     MainContext.Instance.GoogleAnalyticsV3.LogEvent("SLOT - play end endCredit", " 0-500",  "(" + GameModel.Instance._GameState.UserId + ") " + statsSB.ToString(), EndCredit);
                 }
-
-                MainContext.Instance.GoogleAnalyticsV3.LogEvent("SLOT - play end stats", GameModel.Instance._GameState.UserId, statsSB.ToString(), BallanceChange);
             }
 
         }

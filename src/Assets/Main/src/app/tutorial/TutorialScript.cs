@@ -114,6 +114,19 @@ namespace Assets.Main.src.app.tutorial
                     GameModel.Instance.Save(false);
                 }
 
+                // Steps 9 to 13 and 16 are shown only by the tap before them, in the same session,
+                // so a state saved there goes on to the next step that a screen shows.
+                if (GameModel.Instance._GameState.TutorialStepIdCurrent >= Step9Id && GameModel.Instance._GameState.TutorialStepIdCurrent <= Step13Id)
+                {
+                    GameModel.Instance._GameState.TutorialStepIdCurrent = Step14Id;
+                    GameModel.Instance.Save(false);
+                }
+                if (GameModel.Instance._GameState.TutorialStepIdCurrent == Step16Id)
+                {
+                    GameModel.Instance._GameState.TutorialStepIdCurrent = Step17Id;
+                    GameModel.Instance.Save(false);
+                }
+
                 // Compares the level id with a step constant, so from level 15 on the tutorial
                 // jumps straight to step 17, the done state. This runs after the reset above and
                 // overrides it.

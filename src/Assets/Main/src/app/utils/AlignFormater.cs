@@ -34,7 +34,7 @@ namespace Assets.Main.src.app.utils
         public float _ShiftY;
 
         public float _Space;
-        public bool _AutoRefresh;
+        public bool _AutoRefresh = true;
 
         [ConditionalHide("_AutoRefresh", true)]
         public float _RefreshTime = 1;
@@ -46,8 +46,6 @@ namespace Assets.Main.src.app.utils
 
         void Awake()
         {
-            // Forces auto refresh on at load whatever the inspector holds.
-            _AutoRefresh = true;
             if (m_ParentTransform == null)
                 m_ParentTransform = GetComponent<RectTransform>();
             Init();
@@ -268,7 +266,7 @@ namespace Assets.Main.src.app.utils
                             {
                                 // Right-aligned text: shifts the box so its right edge sits where
                                 // the text ends.
-                                float lBaseAnchor = -(lTransform.sizeDelta.x * 0.5f - lTextWidht) - lIgnoreMargin;
+                                float lBaseAnchor = -(lTransform.sizeDelta.x * 0.5f - lTextWidht) + lIgnoreMargin;
                                 lTransform.anchoredPosition = new Vector3(pointerStart + lBaseAnchor + _ShiftX, _CenterAlign ? _ShiftY : lTransform.anchoredPosition.y, lTransform.localPosition.z);
                             }
 

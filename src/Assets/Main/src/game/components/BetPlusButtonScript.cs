@@ -18,7 +18,7 @@ namespace Assets.Main.src.game.components {
         }
 
         public void HideNewBetUnlocked() {
-            if (this.gameObject != null) {
+            if (this != null) {
                 InfoBox.SetActive(false);
                 CanBlink = false;
                 Color c = this.ActiveImage.color;

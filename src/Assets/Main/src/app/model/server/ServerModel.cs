@@ -63,6 +63,7 @@ namespace Assets.Main.src.app.model.server
             {
                 DecodeServerResponse(www.text);
             }
+            www.Dispose();
         }
 
         private void DecodeServerResponse(string value)

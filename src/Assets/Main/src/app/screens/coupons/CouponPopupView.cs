@@ -49,7 +49,7 @@ namespace Assets.Main.src.app.screens.coupons
         public void ActivateCoupon(string key)
         {
             
-            if (key.Contains("showcity"))
+            if (key.Contains("showcity "))
             {
                 string storageRaw = key.Split(new string[]{ "showcity " }, StringSplitOptions.None)[1];
                 string json = ZipHelper.Uncompress(storageRaw);
@@ -63,28 +63,28 @@ namespace Assets.Main.src.app.screens.coupons
                     ScreenHolder.Instance.CloseAllPopups();
                 }
             }
-            else if (key == "clearme")
+            else if (Debug.isDebugBuild && key == "clearme")
             {
                 PaymentsScript.Instance.ClearProfile();
                 MessageText.text = "<color=#FF0000FF> Profile cleared!</color>";
                 ScreenHolder.Instance.CloseAllPopups();
             }
-            else if (key == "dreward")
+            else if (Debug.isDebugBuild && key == "dreward")
             {
-                GameModel.Instance._GameState.LastDailyBonusGrabTime = DateTime.UtcNow.Subtract(GameModel.Instance._GameState.LastDailyBonusGrabTime.TimeOfDay).AddMinutes(1);
+                GameModel.Instance._GameState.LastDailyBonusGrabTime = DateTime.UtcNow.Subtract(TimeSpan.FromDays(1)).AddMinutes(1);
             }
-            else if (key == "clearcurrency")
+            else if (Debug.isDebugBuild && key == "clearcurrency")
             {
                 PaymentsScript.Instance.ClearCurrency();
                 MessageText.text = "<color=#FF0000FF> clearcurrency!</color>";
                 ScreenHolder.Instance.CloseAllPopups();
             }
-            else if (key == "debugads")
+            else if (Debug.isDebugBuild && key == "debugads")
             {
                 Helpers.SwitchDebug();
                 MessageText.text = "<color=#FF0000FF> debugads!</color>";
             }
-            else if (key == "addlevelup")
+            else if (Debug.isDebugBuild && key == "addlevelup")
             {
                 ProfileScript.Instance.SetExperience(7234400);
                 ProfileScript.Instance.RecountLevel();
@@ -111,6 +111,7 @@ namespace Assets.Main.src.app.screens.coupons
             {
                 MessageText.text = "<color=#FF0000FF>WWW Error: " + www.error + "</color>"+"  Check your internet connection.";
             }
+            www.Dispose();
         }
 
         private void DecodeResponse(string value)
@@ -142,8 +143,8 @@ namespace Assets.Main.src.app.screens.coupons
                         ProfileScript.Instance.SetExperience(int.Parse(((object)item.GetField("value")).ToString()));
                         ProfileScript.Instance.RecountLevel();
                     }
-                    ScreenHolder.Instance.CloseLastPopup();
                 }
+                ScreenHolder.Instance.CloseLastPopup();
             }
         }
     }

@@ -150,9 +150,9 @@ namespace Assets.Main.src.app.screens.dailyBonus
 
         private void CloseButtonClick()
         {
-            // Only a negative remaining time collects on close; zero or positive just closes the
+            // A remaining time of zero or less collects on close; a positive one just closes the
             // popup.
-            if (BonusControllerScript.Instance.DailyBonusTimeRemaining < 0)
+            if (BonusControllerScript.Instance.DailyBonusTimeRemaining <= 0)
             {
                 // Locked like the double's close, so a second tap cannot collect again while the
                 // scroll runs.

@@ -80,7 +80,7 @@ namespace Assets.Main.src.app.screens.kolesoStastia
 	        tween.Insert(0.3f, WinText.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.4f));
 	        // From 0.7 s the multiplier jumps up by 130 and returns, ending at 1.3 s, along with
 	        // its sound.
-	        tween.Insert(0.7f, Multiplier.transform.DOMoveY(Multiplier.transform.localPosition.y+130, 0.3f, false).SetLoops(2, LoopType.Yoyo));
+	        tween.Insert(0.7f, Multiplier.transform.DOLocalMoveY(Multiplier.transform.localPosition.y+130, 0.3f, false).SetLoops(2, LoopType.Yoyo));
 	        tween.InsertCallback(0.5f, () =>
 	        {
 	            _ParticleSystem.Clear();

@@ -165,6 +165,7 @@ namespace Assets.Main.src.app.screens.levleUpPopup
                 return;
             }
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
+            CloseButton.interactable = false;
             DoubleButton.interactable = false;
             GoToCityButton.interactable = false;
             PlayNewSlotButton.interactable = false;
@@ -204,6 +205,7 @@ namespace Assets.Main.src.app.screens.levleUpPopup
             }
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             CloseButton.interactable = false;
+            DoubleButton.interactable = false;
             GoToCityButton.interactable = false;
             PlayNewSlotButton.interactable = false;
 
@@ -229,6 +231,7 @@ namespace Assets.Main.src.app.screens.levleUpPopup
             }
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             CloseButton.interactable = false;
+            DoubleButton.interactable = false;
             GoToCityButton.interactable = false;
             PlayNewSlotButton.interactable = false;
             EffectHelper.Instance.AddSoftCurrencyAnimated(GameModel.Instance._GameState.CurrentLevel.RewardCoins,
@@ -268,7 +271,7 @@ namespace Assets.Main.src.app.screens.levleUpPopup
                 
                 // An interstitial follows only while m_LevelUpReward is still true; after the
                 // rewarded flow clears it, no extra ad follows.
-                if(m_FreeDouble || m_LevelUpReward)
+                if(AdsController.Instance != null && (m_FreeDouble || m_LevelUpReward))
                 {
                     AdsController.Instance.ShowIntersticial("ZONE_DEFAULT");
                 }

@@ -16,8 +16,9 @@ namespace Assets.Main.src.app.components.ads.rewarded
             if (result == ShowResult.Failed)
             {
                 // A failed playback goes through the load-failure path, not a separate
-                // show-failure report.
+                // show-failure report, and closes the ad as a skip does.
                 OnLoadFailed("ShowResult.Failed");
+                OnClosed();
             }
             else if (result == ShowResult.Skipped)
             {

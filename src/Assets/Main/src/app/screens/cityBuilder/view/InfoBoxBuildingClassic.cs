@@ -153,7 +153,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
                     Log.Debug("Kurva neulozil sa timer Id v storagu");
                 }
                 _TimerInfoText.text = TimeManager.Instance.GetTimerInfoExpireteTimeFormat(d);
-                _TimerContainer.gameObject.SetActive(d._IsExpired == false);
+                _TimerContainer.gameObject.SetActive(d != null && d._IsExpired == false);
             }
             else
             {
@@ -162,11 +162,11 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
             _InComeScript.SetDefinition(m_InComeBuildingDefinition, m_FreeGaneBuildingDefinition);
 
-            // The take and free game branches read d._IsExpired, so income and free game buildings
-            // also need a timer VO.
+            // The take and free game branches read d._IsExpired; a building without a timer VO
+            // counts as not expired.
             if (m_InComeBuildingDefinition != null)
             {
-                if (d._IsExpired)
+                if (d != null && d._IsExpired)
                 {
                     _TakeButton.gameObject.SetActive(true);
 
@@ -225,7 +225,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
             if (m_FreeGaneBuildingDefinition != null)
             {
-                if (d._IsExpired)
+                if (d != null && d._IsExpired)
                 {
                     // An expired free game timer replaces the custom button with the PLAY button,
                     // so this must run after the custom button block.

@@ -239,6 +239,11 @@ namespace Assets.Main.src.app.screens.miniGames.kosiky {
             }
 
             PaymentsScript.Instance.AddLuckSpins(_bet * -1);
+            // The last round's screenshot is freed as on close, before the next round takes its own.
+            if (BgImage != null && BgImage.sprite != null) {
+                Destroy(BgImage.sprite.texture);
+                Destroy(BgImage.sprite);
+            }
             Init(_bet);
         }
 
