@@ -80,7 +80,7 @@ namespace Assets.Main.src.game.common
         public static List<WinExpectationVo> CreateWinExpectationsChipRunner()
         {
             // Entries with multiplier -1 take part in the running total like any other entry.
-            // Their weight here is 6 of 267 in mode 1 and 60 of 546 in mode 2. Any special meaning
+            // Their weight here is 6 of 267 in mode 1 and 60 of 466 in mode 2. Any special meaning
             // of a negative value is left to whoever reads the pick.
             var winExpectationsList = new List<WinExpectationVo>
             {
@@ -120,7 +120,7 @@ namespace Assets.Main.src.game.common
         public static List<WinExpectationVo> CreateWinExpectationsMultiplay81()
         {
             // Mode 4 has the same weight ratios as mode 3 but scaled by 2: 200/120 versus 100/60.
-            // The odds are the same, only the totals differ: 740 against 280.
+            // The odds are the same, only the totals differ: 560 against 280.
             var winExpectationsList = new List<WinExpectationVo>
             {
                 new WinExpectationVo(1, new List<MultiplierChanceVo>
@@ -158,7 +158,7 @@ namespace Assets.Main.src.game.common
         public static List<WinExpectationVo> CreateWinExpectationsBooks()
         {
             // Multipliers can be fractional (0.5, 1.5, 2.5), which is why Multiplier is a float.
-            // Mode 1 sums to 640, with -1 weighted 6.
+            // Mode 1 sums to 600, with -1 weighted 6.
             var winExpectationsList = new List<WinExpectationVo>
             {
                 new WinExpectationVo(1, new List<MultiplierChanceVo>
@@ -282,7 +282,7 @@ namespace Assets.Main.src.game.common
         public static List<WinExpectationVo> CreateWinExpectationsJokerStrong()
         {
             // This table uses two negative markers, -1 and -2, each counted as an ordinary
-            // weighted entry. In mode 1 they add 10 to a total of 494.
+            // weighted entry. In mode 1 they add 10 to a total of 469.
             var winExpectationsList = new List<WinExpectationVo>
             {
                 new WinExpectationVo(1, new List<MultiplierChanceVo>
@@ -321,7 +321,7 @@ namespace Assets.Main.src.game.common
         /// <returns>probabilistic win model</returns>
         public static List<WinExpectationVo> CreateWinExpectationsTigers()
         {
-            // Mode 1 weights -1 at 6 and -2 at 4, out of a total of 498.
+            // Mode 1 weights -1 at 6 and -2 at 4, out of a total of 503.
             var winExpectationsList = new List<WinExpectationVo>
             {
                 new WinExpectationVo(1, new List<MultiplierChanceVo>

@@ -70,10 +70,8 @@ namespace Assets.Main.src.game.components {
             seq.SetId(TweensId);
             float time = 0f;
             float interval = 0.1f;
-            // Win is captured before the sequence clears it; the callbacks below read the engine
-            // field at fire time.
-            int prewWin = LevelEngine._vyhra;
-            if (LevelEngine._vyhra > 0 && prewWin!=0) {
+            // The callbacks below read the engine field at fire time.
+            if (LevelEngine._vyhra > 0) {
                 // Order matters: coins fly with the current win, one interval later the win is
                 // zeroed, and only then the text animates down to zero.
                 seq.InsertCallback(time, () => {

@@ -9,6 +9,6 @@ namespace Assets.Main.src.game.engines {
 		/// </summary>
 		void SetType(int type, params object[] initParams);
 		bool _isStatic { get; set; }
-		void SetIsStatic(bool tyisStatic);
+		void SetIsStatic(bool isStatic);
 	}
 }

@@ -93,12 +93,12 @@ namespace Assets.Main.src.game.engines {
 
         public void Clear() {
             for (int i = _valecItems.Count - 1; i >= 0; i--) {
-                _valecItems[i].Item.GetComponent<Assets.External_Assets.Utils.pool.gameObject.PoolableItemGO>()._destroy();
+                _valecItems[i].Item.GetComponent<PoolableItemGO>()._destroy();
                 _valecItems.Remove(_valecItems[i]);
             }
 
             for (int i = _staticItems.Count - 1; i >= 0; i--) {
-                _staticItems[i].Item.GetComponent<Assets.External_Assets.Utils.pool.gameObject.PoolableItemGO>()._destroy();
+                _staticItems[i].Item.GetComponent<PoolableItemGO>()._destroy();
                 _staticItems.Remove(_staticItems[i]);
             }
         }

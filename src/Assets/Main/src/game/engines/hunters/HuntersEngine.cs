@@ -353,8 +353,8 @@ namespace Assets.Main.src.game.engines.hunters {
             SoundManager.PlaySFX(Valec3.gameObject, SoundModel.Instance.ValecSpining);
 
             // Reels start 0.02 s apart and spin for 0.8 s. Each reel then stops and gets its stop
-            // callback 0.2 s later, with 0.1 s before the next reel. OnSpinComplete fires 0.5 s
-            // after the last stop, at about 2.4 s.
+            // callback 0.2 s later, with 0.1 s before the next reel. OnSpinComplete fires 0.6 s
+            // after the last stop callback, at about 2.9 s.
             var lastWait = 0f;
             SpinSequence = DOTween.Sequence();
             SpinSequence.SetId(TweensId);
@@ -545,7 +545,7 @@ namespace Assets.Main.src.game.engines.hunters {
             if (_isFeatureSpin) {
                 // During a respin (_pocetVyhernychItemov > 0), the prototype comes from the lose
                 // list with wilds filtered out. On a normal free spin, one entry is taken from the
-                // prepared bonus list and removed from it. Random.Range throws if that list is
+                // prepared bonus list and removed from it. The lookup throws if that list is
                 // empty, so it must hold at least as many entries as there are free spins.
                 if (_pocetVyhernychItemov > 0) {
                     var filteredPrototypes = WinPrototypes.Instance.HuntersLosePrototypesList
@@ -1232,17 +1232,15 @@ namespace Assets.Main.src.game.engines.hunters {
             // them. The start and end points reach half an item outside reels 1 and 5.
             if (winline._symbolType != 12) {
                 var startPosition = new Vector3(-262f, -90f, 0f);
-                int itemWidth = _itemWidth;
-                int itemHeight = _itemHeight;
 
                 var pts = new List<Vector3>();
-                pts.Add(startPosition + new Vector3(-itemWidth / 2f, linesList[winline._lineNumber].Path[0] * itemHeight, 0f));
+                pts.Add(startPosition + new Vector3(-_itemWidth / 2f, linesList[winline._lineNumber].Path[0] * _itemHeight, 0f));
 
                 for (int j = 0; j < linesList[winline._lineNumber].Path.Count; j++) {
-                    pts.Add(startPosition + new Vector3(j * itemWidth, linesList[winline._lineNumber].Path[j] * itemHeight, 0f));
+                    pts.Add(startPosition + new Vector3(j * _itemWidth, linesList[winline._lineNumber].Path[j] * _itemHeight, 0f));
                 }
 
-                pts.Add(startPosition + new Vector3((linesList[winline._lineNumber].Path.Count - 1) * itemWidth + itemWidth / 2f, linesList[winline._lineNumber].Path[linesList[winline._lineNumber].Path.Count - 1] * itemHeight, 0f));
+                pts.Add(startPosition + new Vector3((linesList[winline._lineNumber].Path.Count - 1) * _itemWidth + _itemWidth / 2f, linesList[winline._lineNumber].Path[linesList[winline._lineNumber].Path.Count - 1] * _itemHeight, 0f));
                 HighlightLine._path = pts;
                 HighlightLine.DrawLines(linesList[winline._lineNumber].Color, 6);
             }

@@ -459,8 +459,8 @@ namespace Assets.Main.src.game.engines.tigers
             RefreshButtons();
             SoundManager.PlaySFX(Valec3.gameObject, SoundModel.Instance.ValecSpining, false, 0, float.MaxValue, float.MaxValue);
             // Schedule: reels start 0.02 s apart, run about one second, then stop 0.3 s apart with
-            // the stop sound 0.2 s after each stop. Scoring starts 0.5 s after the last reel. The
-            // total is about 3.3 s and sets SpinSequence.Duration used for skipping.
+            // the stop sound 0.2 s after each stop. Scoring starts 0.6 s after the last stop sound.
+            // The total is 2.9 s and sets SpinSequence.Duration used for skipping.
             const int spinTime = 1;
             float time = 0;
             SpinSequence = DOTween.Sequence().SetId(TweensId);
@@ -612,11 +612,11 @@ namespace Assets.Main.src.game.engines.tigers
 
         private void InitValce()
         {
-            Valec1.Init("ValecItems/TigersValecItem", _itemWidth, 3);
-            Valec2.Init("ValecItems/TigersValecItem", _itemWidth, 3);
-            Valec3.Init("ValecItems/TigersValecItem", _itemWidth, 3);
-            Valec4.Init("ValecItems/TigersValecItem", _itemWidth, 3);
-            Valec5.Init("ValecItems/TigersValecItem", _itemWidth, 3);
+            Valec1.Init("ValecItems/TigersValecItem", _itemHeight, 3);
+            Valec2.Init("ValecItems/TigersValecItem", _itemHeight, 3);
+            Valec3.Init("ValecItems/TigersValecItem", _itemHeight, 3);
+            Valec4.Init("ValecItems/TigersValecItem", _itemHeight, 3);
+            Valec5.Init("ValecItems/TigersValecItem", _itemHeight, 3);
         }
 
         private void NaplnValce()
@@ -864,10 +864,10 @@ namespace Assets.Main.src.game.engines.tigers
         {
             if (bonusGameType == 1)
             {
-                var winList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg1X, 0)).ToList();
-                if (winList.Count > 0)
+                var loseList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg1X, 0)).ToList();
+                if (loseList.Count > 0)
                 {
-                    return winList[Random.Range(0, winList.Count)];
+                    return loseList[Random.Range(0, loseList.Count)];
                 }
                 else
                 {
@@ -876,10 +876,10 @@ namespace Assets.Main.src.game.engines.tigers
             }
             if (bonusGameType == 2)
             {
-                var winList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg2X, 0)).ToList();
-                if (winList.Count > 0)
+                var loseList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg2X, 0)).ToList();
+                if (loseList.Count > 0)
                 {
-                    return winList[Random.Range(0, winList.Count)];
+                    return loseList[Random.Range(0, loseList.Count)];
                 }
                 else
                 {
@@ -888,10 +888,10 @@ namespace Assets.Main.src.game.engines.tigers
             }
             else
             {
-                var winList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg3X, 0)).ToList();
-                if (winList.Count > 0)
+                var loseList = WinPrototypes.Instance.TigersLosePrototypesList.Where(x => Mathf.Approximately(x.Fg3X, 0)).ToList();
+                if (loseList.Count > 0)
                 {
-                    return winList[Random.Range(0, winList.Count)];
+                    return loseList[Random.Range(0, loseList.Count)];
                 }
                 else
                 {
@@ -976,7 +976,6 @@ namespace Assets.Main.src.game.engines.tigers
 
             _totalWin = 0;
             _totalWinMultiplier = 0;
-            bool anim = false;
             bool bonusGrajReacting = false;
             foreach (var v in _vyherneKombinacie)
             {
@@ -1067,8 +1066,8 @@ namespace Assets.Main.src.game.engines.tigers
         /// <summary>
         /// Evaluates each payline from the left. The first non-wild symbol on the line sets its
         /// type, and a line of five wilds pays as wild. The longest match of 5, 4 or 3 wins, and 2
-        /// wins only for tiger symbols. Path rows are shifted by one because item 0 is the top
-        /// buffer.
+        /// wins only for tiger symbols. Path rows are shifted by one because item 0 is the spare
+        /// below the visible rows.
         /// </summary>
         private void SpocitajLines()
         {
@@ -1235,12 +1234,12 @@ namespace Assets.Main.src.game.engines.tigers
             float multiplier = 0;
             switch (winline._symbolType)
             {
-                case 1:
-                case 2:
-                case 3:
-                case 4:
-                case 5:
-                case 6:
+                case TigersSymbols.Symbol1:
+                case TigersSymbols.Symbol2:
+                case TigersSymbols.Symbol3:
+                case TigersSymbols.Symbol4:
+                case TigersSymbols.Symbol5:
+                case TigersSymbols.Symbol6:
                     if (winline._items.Count == 3)
                     {
                         multiplier = 0.5f;
@@ -1254,8 +1253,8 @@ namespace Assets.Main.src.game.engines.tigers
                         multiplier = 2;
                     }
                     break;
-                case 7:
-                case 8:
+                case TigersSymbols.Symbol7:
+                case TigersSymbols.Symbol8:
                     if (winline._items.Count == 3)
                     {
                         multiplier = 1;

@@ -147,8 +147,8 @@ namespace Assets.Main.src.game.engines.tigers
             if (initParams != null && initParams.Length > 0)
             {
                 ShineShinyWild.SetActive(true);
-                Sequence sequence2 = DOTween.Sequence().SetId("TigersTweensId");
-                sequence2.InsertCallback(0.6F, () => {
+                Sequence sequence = DOTween.Sequence().SetId(TigersEngine.TweensId);
+                sequence.InsertCallback(0.6F, () => {
                     ShineShinyWild.SetActive(false);
                 });
             }
@@ -173,7 +173,7 @@ namespace Assets.Main.src.game.engines.tigers
                 SetIsDisabled(false);
             });
 
-            float width = 1.8f;
+            float duration = 1.8f;
 
             switch (_type)
             {
@@ -224,7 +224,7 @@ namespace Assets.Main.src.game.engines.tigers
                     break;
             }
             // The shine is switched off at 0 + 1.8 = 1.8 s.
-            position += width;
+            position += duration;
 
             _tweenSequence.InsertCallback(position, SequenceComplete);
         }
