@@ -176,17 +176,17 @@ namespace Assets.Main.src.app.screens.advertisment
         {
             // Fraction of the five chests done, e.g. index 3 gives 0.6; clamped to 0..1 because
             // the index can exceed 5 until Init resets it.
-            float right = (float)GameModel.Instance._GameState.AdsMetagameIndex / (float)5;
+            float progress = (float)GameModel.Instance._GameState.AdsMetagameIndex / 5;
 
-			if(right > 1f)
+			if(progress > 1f)
 			{
-				right = 1f;
+				progress = 1f;
 			}
-			if(right < 0f)
+			if(progress < 0f)
 			{
-				right = 0f;
+				progress = 0f;
 			}
-            ProgressBarLine.DOFillAmount(right, 0.5f);
+            ProgressBarLine.DOFillAmount(progress, 0.5f);
             ProgressBarLineColorOverride.ResetHighlight();
 
             PokladOverride.ResetHighlight();
@@ -230,7 +230,7 @@ namespace Assets.Main.src.app.screens.advertisment
 
             MysteryZiara.transform.DOScale(Vector3.one, 3f).SetEase(Ease.OutQuad);
 
-            // Rounded down to tens; e.g. level 2 gives 320..599, times 10, so 3200..5990
+            // Rounded down to tens; e.g. tier 2 gives 320..599, times 10, so 3200..5990
             // (Random.Range on ints excludes the maximum).
             int reward = Random.Range(mysteryRewardMin / 10, mysteryRewardMax / 10) * 10;
 
@@ -281,26 +281,26 @@ namespace Assets.Main.src.app.screens.advertisment
 
             // Reward tier from level ID, one step per 15 levels, clamped to 1..7; e.g. level ID 47
             // gives tier 3.
-            int level = (int)(GameModel.Instance._GameState.CurrentLevel.LevelID / 15f);
+            int tier = (int)(GameModel.Instance._GameState.CurrentLevel.LevelID / 15f);
 
-            if(level == 0)
+            if(tier == 0)
             {
-                level = 1;
+                tier = 1;
             }
 
 
-            if(level > 7)
+            if(tier > 7)
             {
-                level = 7;
+                tier = 7;
             }
 
 
 
-            rewardList = new List<int>() { 400 * level,  500 * level, 600 * level, 700 * level, 1600 * level };
+            rewardList = new List<int>() { 400 * tier,  500 * tier, 600 * tier, 700 * tier, 1600 * tier };
 
 
-            mysteryRewardMin = 1600 * level;
-            mysteryRewardMax = 3000 * level;
+            mysteryRewardMin = 1600 * tier;
+            mysteryRewardMax = 3000 * tier;
 
 
             MysteryReward.SetActive(false);

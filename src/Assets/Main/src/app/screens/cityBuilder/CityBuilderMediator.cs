@@ -138,12 +138,12 @@ namespace Assets.Main.src.app.screens.cityBuilder
             _CityBuilderView.ViewMode(CityBuilderView.ViewModeType.NORMAL);
             // The building's time-based logic is created only on acceptance, not at purchase.
             BuildingControler.Instance.Create(uniqId);
-            var bash = _CityBuilderView.SelectBuilding(_CityBuilderControler.GetBuilding(uniqId));
-            bash.DynamicMaterialEffect(true, true); 
+            var building = _CityBuilderView.SelectBuilding(_CityBuilderControler.GetBuilding(uniqId));
+            building.DynamicMaterialEffect(true, true); 
             
             var ps = LoadResourcesCache.Instance.LoadAndInit<ParticleSystem>(BuildingFactory.ParticlesBuildingAccept);
-            ps.transform.SetParent(_CityBuilderView._Layers[bash._LayerIndex].gameObject.transform);
-            var position = bash.transform.localPosition;
+            ps.transform.SetParent(_CityBuilderView._Layers[building._LayerIndex].gameObject.transform);
+            var position = building.transform.localPosition;
             // Moving the particles one unit back in z places them relative to the building's depth
             // within its layer.
             position.z += 1;
@@ -151,8 +151,8 @@ namespace Assets.Main.src.app.screens.cityBuilder
 
             SIGNAL_TIME_INFLUENCE.Dispatch();
             Instance.Save();
-            MainContext.Instance.GoogleAnalyticsV3.LogEvent("CITY", "Bought Building", bash._BuildingDefinitionId, 0);
-            AnalyticsWrapper.TrackBuyBuilding(bash._BuildingDefinitionId);
+            MainContext.Instance.GoogleAnalyticsV3.LogEvent("CITY", "Bought Building", building._BuildingDefinitionId, 0);
+            AnalyticsWrapper.TrackBuyBuilding(building._BuildingDefinitionId);
 
             TrackCityValue();
         }
@@ -193,8 +193,8 @@ namespace Assets.Main.src.app.screens.cityBuilder
         /// </summary>
         public bool TryToUpgradeBuilding(string uniqId)
         {
-            var bash = BuildingFactory.GetVO<InfoBuildingVO>(uniqId);
-            var bd = BuildingFactory.GetDefinitionUpgrade(bash.BuildingDefinitionId);
+            var info = BuildingFactory.GetVO<InfoBuildingVO>(uniqId);
+            var bd = BuildingFactory.GetDefinitionUpgrade(info.BuildingDefinitionId);
 
             // Buildings with no next level cannot be upgraded, and no money is taken.
             if (bd == null)
@@ -254,7 +254,7 @@ namespace Assets.Main.src.app.screens.cityBuilder
             PaymentsScript.Instance.AddSoftCurrency(citySellValue);
 
             Vector3 position = new Vector3(0, 0, 0);
-            AnimateCurrencyInfo((int)(citySellValue), InComeBuildingDefinition.CURRENCY_COINS, position);
+            AnimateCurrencyInfo(citySellValue, InComeBuildingDefinition.CURRENCY_COINS, position);
             Instance.Save();
         }
 
@@ -265,10 +265,9 @@ namespace Assets.Main.src.app.screens.cityBuilder
         {
             var buildingDef = BuildingFactory.GetDefinition<BuildingDefinition>(definitionId);
 
-            var buildingDefinitionId = definitionId;
             // The counter is post-incremented and kept in the saved state, so ids stay unique
             // across sessions even after sales. Example: counter 31 gives "X-31" and leaves 32.
-            var uniqId = buildingDefinitionId + "-" + (GameModel.Instance._CityBuilderState.UniqIdCounter++);
+            var uniqId = definitionId + "-" + (GameModel.Instance._CityBuilderState.UniqIdCounter++);
 
             var info = new InfoBuildingVO()
             {
@@ -291,13 +290,13 @@ namespace Assets.Main.src.app.screens.cityBuilder
         private void UpgradeBuilding(string uniqId)
         {
             SoundManager.PlaySFX(SoundModel.Instance.BuildingUpgrade2);
-            var bash = BuildingFactory.GetVO<InfoBuildingVO>(uniqId);
-            var buildingDef = BuildingFactory.GetDefinitionUpgrade(bash.BuildingDefinitionId);
+            var info = BuildingFactory.GetVO<InfoBuildingVO>(uniqId);
+            var buildingDef = BuildingFactory.GetDefinitionUpgrade(info.BuildingDefinitionId);
 
-            bash.BuildingDefinitionId = buildingDef._BuildingDefinitionId;
+            info.BuildingDefinitionId = buildingDef._BuildingDefinitionId;
             // TotalPrice adds up the base price and every upgrade price, so selling at full price
             // refunds the whole spend.
-            bash.TotalPrice += buildingDef._Price;
+            info.TotalPrice += buildingDef._Price;
 
             _CityBuilderControler.UpgradeBuilding(uniqId, buildingDef._BuildingDefinitionId);
             BuildingControler.Instance.Upgrade(uniqId);
@@ -318,9 +317,9 @@ namespace Assets.Main.src.app.screens.cityBuilder
             // the info record, which is still present at that point.
             BuildingControler.Instance.Remove(uniqId);
 
-            var bash = _CityBuilderControler.GetBuilding(uniqId);
+            var building = _CityBuilderControler.GetBuilding(uniqId);
 
-            _CityBuilderControler.RemoveBuilding(bash);
+            _CityBuilderControler.RemoveBuilding(building);
 
             if (sellType != SellType.FREE)
             {
@@ -328,16 +327,16 @@ namespace Assets.Main.src.app.screens.cityBuilder
                 var value = sellType == SellType.SELL_PRICE ? GetSellValue(uniqId, false) : GetSellValue(uniqId, true);
 
                 PaymentsScript.Instance.AddSoftCurrency(value);
-                var position = bash.transform.position;
+                var position = building.transform.position;
                 // The coin text starts a fifth of the building's height above its position.
-                position.y += bash.GetHeight() * 0.2f;
+                position.y += building.GetHeight() * 0.2f;
                 AnimateCurrencyInfo(value, InComeBuildingDefinition.CURRENCY_COINS, position);
 
                 // Only a player's sale is reported. Refunds from a cancelled preview are not.
                 if (sellType == SellType.SELL_PRICE)
                 {
-                    AnalyticsWrapper.TrackSellBuilding(bash._BuildingDefinitionId);
-                    MainContext.Instance.GoogleAnalyticsV3.LogEvent("CITY", "Sell Building", bash._BuildingDefinitionId, 0);
+                    AnalyticsWrapper.TrackSellBuilding(building._BuildingDefinitionId);
+                    MainContext.Instance.GoogleAnalyticsV3.LogEvent("CITY", "Sell Building", building._BuildingDefinitionId, 0);
                 }
 
             }
@@ -397,10 +396,7 @@ namespace Assets.Main.src.app.screens.cityBuilder
 
             // The same timing as the console text: a 3 s rise, and a fade that starts after 1 s
             // and lasts 2 s.
-            DOTween.To(() => instance.color, x => instance.color = x, new Color(1, 1, 1, 0)
-            {
-                a = 0
-            }, 2).SetDelay(1).OnComplete(() =>
+            DOTween.To(() => instance.color, x => instance.color = x, new Color(1, 1, 1, 0), 2).SetDelay(1).OnComplete(() =>
             {
                 _CityBuilderView.RemoveGraphicsGuiLayer(instance.gameObject);
                 GameObject.Destroy(instance.gameObject);
@@ -451,7 +447,7 @@ namespace Assets.Main.src.app.screens.cityBuilder
         public void ViewMode(CityBuilderView.ViewModeType viewMode)
         {
             _CityBuilderView.ViewMode(viewMode);
-            // Time logic runs in view mode only in VIEW.
+            // Only VIEW puts the building controllers in view mode, which pauses their time logic.
             BuildingControler.Instance.ViewMode(viewMode == CityBuilderView.ViewModeType.VIEW);
         }
 
@@ -465,24 +461,23 @@ namespace Assets.Main.src.app.screens.cityBuilder
         {
             // Counts by the id a building was bought as, so upgraded buildings still count under
             // their first definition. Only unsold records are counted.
-            var count = GameModel.Instance._CityBuilderState._InfoBuildingVOs.Count(x => x.FirstBuildingDefinitionId == buildingDefinitionId && x.Sold == false);
-            return count;
+            return GameModel.Instance._CityBuilderState._InfoBuildingVOs.Count(x => x.FirstBuildingDefinitionId == buildingDefinitionId && x.Sold == false);
         }
 
         public int GetSellValue(string uniqId, bool originalPrice = false)
         {
-            var infoBash = GameModel.Instance._CityBuilderState._InfoBuildingVOs.Find(x => x.UniqId == uniqId);
+            var info = GameModel.Instance._CityBuilderState._InfoBuildingVOs.Find(x => x.UniqId == uniqId);
 
             if (originalPrice)
             {
-                return infoBash.TotalPrice;
+                return info.TotalPrice;
             }
             else
             {
                 // The normal sell price is a quarter of everything paid, truncated to int.
                 // Example: TotalPrice 11500 gives 2875. A uniqId with no entry makes Find return
                 // null.
-                return (int)(infoBash.TotalPrice * 0.25f);
+                return (int)(info.TotalPrice * 0.25f);
             }
         }
 

@@ -16,7 +16,7 @@ namespace Assets.Main.src.app.screens.components
 
         void Start()
         {
-            Assets.Main.src.app.model.ProfileScript.Instance.SignalExperienceChanged.AddListener(HandlerSignalExperienceChanged);
+            ProfileScript.Instance.SignalExperienceChanged.AddListener(HandlerSignalExperienceChanged);
 
             LevelText.text = GameModel.Instance._GameState.CurrentLevel.LevelID.ToString();
 
@@ -74,7 +74,7 @@ namespace Assets.Main.src.app.screens.components
 
         void OnDestroy()
         {
-            Assets.Main.src.app.model.ProfileScript.Instance.SignalExperienceChanged.RemoveListener(HandlerSignalExperienceChanged);
+            ProfileScript.Instance.SignalExperienceChanged.RemoveListener(HandlerSignalExperienceChanged);
         }
 
         public static float GetProgress()

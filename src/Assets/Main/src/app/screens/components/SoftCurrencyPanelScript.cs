@@ -104,7 +104,7 @@ namespace Assets.Main.src.app.screens.components
 
         void HandlerSignalCurrencyBallanceChanged(VirtualCurrency virtualCurrency, int balance, int amountAdded, string lastDispatcher)
         {
-            if (virtualCurrency.ItemId != "soft_currency")
+            if (virtualCurrency.ItemId != PaymentsScript.SOFT_CURRENCY)
                 return;
 
             if (lastDispatcher == PaymentsScript.COINS_FLY)

@@ -132,15 +132,15 @@ namespace Assets.Main.src.app.screens.coupons
                 {
                     if (item.GetField("type").str == "addGold")
                     {
-                        EffectHelper.Instance.AddSoftCurrencyAnimated(int.Parse(((object)item.GetField("value")).ToString()), Vector3.zero, new Vector3(-400, 240, 0));
+                        EffectHelper.Instance.AddSoftCurrencyAnimated(int.Parse(item.GetField("value").ToString()), Vector3.zero, new Vector3(-400, 240, 0));
                     }
                     if (item.GetField("type").str == "addLuckySpins")
                     {
-                        PaymentsScript.Instance.AddLuckSpins(int.Parse(((object)item.GetField("value")).ToString()));
+                        PaymentsScript.Instance.AddLuckSpins(int.Parse(item.GetField("value").ToString()));
                     }
                     if (item.GetField("type").str == "setExperience")
                     {
-                        ProfileScript.Instance.SetExperience(int.Parse(((object)item.GetField("value")).ToString()));
+                        ProfileScript.Instance.SetExperience(int.Parse(item.GetField("value").ToString()));
                         ProfileScript.Instance.RecountLevel();
                     }
                 }

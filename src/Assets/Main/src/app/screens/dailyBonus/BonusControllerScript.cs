@@ -65,7 +65,7 @@ namespace Assets.Main.src.app.screens.dailyBonus
 
         void Update()
         {
-            bool result = TryToShowDailyBonus();
+            TryToShowDailyBonus();
         }
 
         public bool TryToShowDailyBonus()

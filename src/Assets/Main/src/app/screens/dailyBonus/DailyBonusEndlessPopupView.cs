@@ -126,11 +126,11 @@ namespace Assets.Main.src.app.screens.dailyBonus
             }
             for (int i = 0; i < numBonux; i++)
             {
-                var go2 = ObjectFactoryGO._getNewObject("Prefabs/DailyBonusItem").gameObject;
-                go2.transform.SetParent(BonusHolder.transform);
-                go2.transform.localScale = Vector3.one;
-                go2.SetActive(true);
-                BonusList.Add(go2.GetComponent<DailyBonusItemScript>());
+                var item = ObjectFactoryGO._getNewObject("Prefabs/DailyBonusItem").gameObject;
+                item.transform.SetParent(BonusHolder.transform);
+                item.transform.localScale = Vector3.one;
+                item.SetActive(true);
+                BonusList.Add(item.GetComponent<DailyBonusItemScript>());
             }
         }
 
@@ -141,11 +141,11 @@ namespace Assets.Main.src.app.screens.dailyBonus
         private void HandlerSignalRewardedAdFinished()
         {
             CloseButton.interactable = false;
-            var shift = ScrollContent.GetComponent<RectTransform>().sizeDelta.x / 2f - ScrollContent.transform.parent.GetComponent<RectTransform>().sizeDelta.x / 2f;
-            shift += 0.01f;
+            var scrollContentPos = ScrollContent.GetComponent<RectTransform>().sizeDelta.x / 2f - ScrollContent.transform.parent.GetComponent<RectTransform>().sizeDelta.x / 2f;
+            scrollContentPos += 0.01f;
             // Collection waits until the strip is back at the start so today's item position is
             // correct for the coin animation.
-            ScrollContent.transform.DOLocalMoveX(shift, 0.1f).SetEase(Ease.Linear).OnComplete(delegate { CollectBonus(2f); });
+            ScrollContent.transform.DOLocalMoveX(scrollContentPos, 0.1f).SetEase(Ease.Linear).OnComplete(delegate { CollectBonus(2f); });
         }
 
         private void CloseButtonClick()
@@ -158,9 +158,9 @@ namespace Assets.Main.src.app.screens.dailyBonus
                 // scroll runs.
                 CloseButton.interactable = false;
                 DoubleButton.interactable = false;
-                var shift = ScrollContent.GetComponent<RectTransform>().sizeDelta.x / 2f - ScrollContent.transform.parent.GetComponent<RectTransform>().sizeDelta.x / 2f;
-                shift += 0.01f;
-                ScrollContent.transform.DOLocalMoveX(shift, 0.1f).SetEase(Ease.Linear).OnComplete(delegate { CollectBonus(); });
+                var scrollContentPos = ScrollContent.GetComponent<RectTransform>().sizeDelta.x / 2f - ScrollContent.transform.parent.GetComponent<RectTransform>().sizeDelta.x / 2f;
+                scrollContentPos += 0.01f;
+                ScrollContent.transform.DOLocalMoveX(scrollContentPos, 0.1f).SetEase(Ease.Linear).OnComplete(delegate { CollectBonus(); });
             }
             else
             {
@@ -187,13 +187,13 @@ namespace Assets.Main.src.app.screens.dailyBonus
             }
             // Both update checks are short-circuited: the version window is tried only if no
             // update reward was shown.
-            var raderShowed = CheckUpdateMediator.Instance.TryToShoRewardFromUpdate() ||
-                              CheckUpdateMediator.Instance.TryToShowUpdateUpdateVersionWindow(ServerModel.Instance.CurrentServerConfig.AppVersionRequired);
+            var updateShowed = CheckUpdateMediator.Instance.TryToShoRewardFromUpdate() ||
+                               CheckUpdateMediator.Instance.TryToShowUpdateUpdateVersionWindow(ServerModel.Instance.CurrentServerConfig.AppVersionRequired);
 
             SpecialOfferManager.Instance.TryToCreateOfferFromStorage();
             bool specialOfferShowed = SpecialOfferManager.Instance.ShowScreenIfOfferRunning();
 
-            if (!raderShowed && !specialOfferShowed)
+            if (!updateShowed && !specialOfferShowed)
             {
                 CrossPromo.Instance.Refresh();
             }
@@ -306,7 +306,7 @@ namespace Assets.Main.src.app.screens.dailyBonus
             float xPos = 0;
             for (int i = 0; i < BonusList.Count; i++)
             {
-                curOffset += 10;
+                curOffset += SPACE_WIDTH;
                 int credits = 3000;
                 int multiplier = 1;
                 // Day number is i + TodayNo + shift - DaysBackVisibleCount; base reward is 3000 +
@@ -320,34 +320,34 @@ namespace Assets.Main.src.app.screens.dailyBonus
                     multiplier = 6;
                     // xPos is the item's centre; curOffset accumulates widths plus a 10 px gap per
                     // item.
-                    xPos = curOffset + 145f / 2;
-                    curOffset += 145;
+                    xPos = curOffset + ITEM_LARGE_WIDTH / 2f;
+                    curOffset += ITEM_LARGE_WIDTH;
                     BonusList[i].SetType(DailyBonusItemScript.TYPE_LARGE);
                 }
                 else if ((i + TodayNo + shift - DaysBackVisibleCount) % 5 == 0)
                 {
                     credits *= 2;
                     multiplier = 4;
-                    xPos = curOffset + 125f / 2;
-                    curOffset += 125;
+                    xPos = curOffset + ITEM_MEDIUM_WIDTH / 2f;
+                    curOffset += ITEM_MEDIUM_WIDTH;
                     BonusList[i].SetType(DailyBonusItemScript.TYPE_MEDIUM);
                 }
                 else if ((i + TodayNo + shift - DaysBackVisibleCount + 1) % 5 == 0)
                 {
                     multiplier = 3;
-                    xPos = curOffset + 115f / 2;
-                    curOffset += 115;
+                    xPos = curOffset + ITEM_SMALL_WIDTH / 2f;
+                    curOffset += ITEM_SMALL_WIDTH;
                 }
                 else if ((i + TodayNo + shift - DaysBackVisibleCount + 3) % 5 == 0)
                 {
                     multiplier = 2;
-                    xPos = curOffset + 115f / 2;
-                    curOffset += 115;
+                    xPos = curOffset + ITEM_SMALL_WIDTH / 2f;
+                    curOffset += ITEM_SMALL_WIDTH;
                 }
                 else
                 {
-                    xPos = curOffset + 115f / 2;
-                    curOffset += 115;
+                    xPos = curOffset + ITEM_SMALL_WIDTH / 2f;
+                    curOffset += ITEM_SMALL_WIDTH;
                 }
 
                 BonusList[i].transform.localPosition = new Vector3((xPos), 0, 0);
@@ -382,7 +382,7 @@ namespace Assets.Main.src.app.screens.dailyBonus
                     FixedItem.SetDay(FixedItemInScroller._day, FixedItemInScroller._isToday);
                     FixedItem.SetCredits(FixedItemInScroller._rewardCredits);
                     FixedItem.SetMultiplier(FixedItemInScroller._rewardMultiplier);
-                    FixedItem.SetState(3);
+                    FixedItem.SetState(DailyBonusItemScript.STATE_NEXTDAY);
                     FixedItem.SetIsClaimed(false);
                 }
             }

@@ -269,8 +269,8 @@ namespace Assets.Main.src.app.screens.levleUpPopup
                 ScreenHolder.Instance.CloseLastPopup();
 
                 
-                // An interstitial follows only while m_LevelUpReward is still true; after the
-                // rewarded flow clears it, no extra ad follows.
+                // An interstitial follows unless the reward came through a rewarded ad, which clears
+                // m_LevelUpReward while no free use is left.
                 if(AdsController.Instance != null && (m_FreeDouble || m_LevelUpReward))
                 {
                     AdsController.Instance.ShowIntersticial("ZONE_DEFAULT");

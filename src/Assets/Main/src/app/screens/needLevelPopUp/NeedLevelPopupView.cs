@@ -53,8 +53,8 @@ namespace Assets.Main.src.app.screens.needLevelPopUp
 			// The default body text is reset on every Init, so a custom message from an earlier
 			// opening does not carry over.
 			MainText.text = "unlocks this slot.\nKeep playing!";
+			// With no parameters the level text keeps whatever it showed last.
 			if(initParams != null && initParams.Length>0){
-				// With no parameters the level text keeps whatever it showed last.
 				LevelText.text = "Need Level " + initParams[0];
 				if(initParams.Length>1){
 					MainText.text = initParams[1].ToString();

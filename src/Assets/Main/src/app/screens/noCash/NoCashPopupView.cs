@@ -89,8 +89,7 @@ namespace Assets.Main.src.app.screens.noCash
 
 		    // An interstitial ad is shown only when no special offer was displayed, so the player
 		    // never gets both on one close.
-		    bool tryToShowOfferAndWindow = SpecialOfferManager.Instance.TryToShowOfferAndWindow();
-		    if (!tryToShowOfferAndWindow) AdsController.Instance.ShowIntersticial("ZONE_DEFAULT");
+		    if (!SpecialOfferManager.Instance.TryToShowOfferAndWindow()) AdsController.Instance.ShowIntersticial("ZONE_DEFAULT");
 		}
 
 		public override void FadeIn()

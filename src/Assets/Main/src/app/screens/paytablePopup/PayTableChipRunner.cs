@@ -61,8 +61,8 @@ namespace Assets.Main.src.app.screens.paytablePopup
 
                   for (int i = 0; i <_multipliers.Count; i++)
                   {
-                      // Integer product. For example, a bet of 250 times 40 shows $10000 in short
-                      // form. A very large bet can overflow int.
+                      // Integer product. For example, a bet of 250 times 40 shows $10K. A very large bet
+                      // can overflow int.
                       int res = sazka*_multipliers[i];
                       KolesoTexts[i].text = string.Format("${0}", StringHelper.FormatNumberToShortString(res) );
                   }

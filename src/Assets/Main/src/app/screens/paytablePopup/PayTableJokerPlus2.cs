@@ -46,8 +46,7 @@ namespace Assets.Main.src.app.screens.paytablePopup
                   }
 
                   Kategoria1_1.SetValues(sazka, 1f);
-                  // Fractional multipliers are passed as float, so a bet of 10 gives 15 here,
-                  // assuming SetValues keeps the fraction.
+                  // Fractional multipliers are passed as float, so a bet of 10 gives 15 here.
                   Kategoria1_2.SetValues(sazka, 1.5f);
 
                   Kategoria2_1.SetValues(sazka, 1f);

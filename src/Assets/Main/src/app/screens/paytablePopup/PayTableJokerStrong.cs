@@ -79,7 +79,7 @@ namespace Assets.Main.src.app.screens.paytablePopup
                   Kategoria6_3.SetValues(sazka, 20f);
 
                   // Category 7 is the top payer, at up to 100 times the bet. With a bet of 50 its
-                  // last row shows 5000.
+                  // last row shows $5K.
                   Kategoria7_1.SetValues(sazka, 10f);
                   Kategoria7_2.SetValues(sazka, 40f);
                   Kategoria7_3.SetValues(sazka, 100f);

@@ -164,7 +164,7 @@ namespace Assets.Main.src.app.screens.startScreen
             // string literal.
             Log.Debug(Newtonsoft.Json.JsonConvert.SerializeObject(GameModel.Instance._CityBuilderState).Replace("\"", "'"));
             Log.Debug("========================= TIME EVENTS ==================================");
-            Dictionary<string, TimerInfoVO> timerQueue = new Dictionary<string, TimerInfoVO>();
+            Dictionary<string, TimerInfoVO> expiredTimers = new Dictionary<string, TimerInfoVO>();
 
             if (GameModel.Instance._CityBuilderState._TimeActionBuildingVOs.Count > 0)
             {
@@ -177,12 +177,12 @@ namespace Assets.Main.src.app.screens.startScreen
                     // table are logged.
                     if (GameModel.Instance._TimeManagerState._ExpiredTimer.ContainsKey(timerId))
                     {
-                        timerQueue[timerId] = GameModel.Instance._TimeManagerState._ExpiredTimer[timerId];
+                        expiredTimers[timerId] = GameModel.Instance._TimeManagerState._ExpiredTimer[timerId];
                     }
                 }
             }
 
-            Log.Debug("EXPIRED:", Newtonsoft.Json.JsonConvert.SerializeObject(timerQueue).Replace("\"", "'").Replace("\\", string.Empty));
+            Log.Debug("EXPIRED:", Newtonsoft.Json.JsonConvert.SerializeObject(expiredTimers).Replace("\"", "'").Replace("\\", string.Empty));
         }
 
         /// <summary>

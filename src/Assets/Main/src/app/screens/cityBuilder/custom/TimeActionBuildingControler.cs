@@ -225,7 +225,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.custom
 						GameModel.Instance._GameState.ReadySpinCounter = 0;
 						GameModel.Instance.Save(false);
 					}
-					SoundManager.PlaySFX(SoundModel.Instance.BuildingUpgrade2, false, 0f, 3.40282347E+38f, 3.40282347E+38f, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+					SoundManager.PlaySFX(SoundModel.Instance.BuildingUpgrade2);
 					PaymentsScript.Instance.AddLuckSpins(incomeDefinition._Reward);
 					this._CityBuilderMediator.AnimateCurrencyInfo(incomeDefinition._Reward, InComeBuildingDefinition.CURRENCY_LUCKY_SPINS, position);
 					MainContext.Instance.GoogleAnalyticsV3.LogEvent("CITY", "Reward - spins", definitionByUniqId._BuildingDefinitionId, 0);

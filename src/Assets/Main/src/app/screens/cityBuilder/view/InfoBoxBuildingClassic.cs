@@ -120,7 +120,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
 
             // These action checks run after the payment branch whatever its outcome, so these
-            // screens open without a charge.
+            // screens open even where nothing was charged.
             if (buildingDefinition._ActionId == "CityPrefabs/CitySlotsPopup") {
                 SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
                 // The level is bucketed into tens for analytics, e.g. level 37 gives (int)3.7 =
@@ -138,22 +138,21 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
         protected override void RefreshView()
         {
-            storage.TimeActionBuildingVO b = BuildingFactory.GetVO<storage.TimeActionBuildingVO>(m_SelectedUniqId);
-            TimerInfoVO d = null;
+            storage.TimeActionBuildingVO timeActionVO = BuildingFactory.GetVO<storage.TimeActionBuildingVO>(m_SelectedUniqId);
+            TimerInfoVO timerInfo = null;
 
-            // Only time action buildings carry a timer; d stays null for the others.
-            if (b != null)
+            // Only time action buildings carry a timer; timerInfo stays null for the others.
+            if (timeActionVO != null)
             {
                 _TimerContainer.gameObject.SetActive(true);
 
-                string uniqId = b.TimerUniqId;
-                d = TimeManager.Instance.GetTimerInfo(uniqId);
-                if (d == null)
+                timerInfo = TimeManager.Instance.GetTimerInfo(timeActionVO.TimerUniqId);
+                if (timerInfo == null)
                 {
                     Log.Debug("Kurva neulozil sa timer Id v storagu");
                 }
-                _TimerInfoText.text = TimeManager.Instance.GetTimerInfoExpireteTimeFormat(d);
-                _TimerContainer.gameObject.SetActive(d != null && d._IsExpired == false);
+                _TimerInfoText.text = TimeManager.Instance.GetTimerInfoExpireteTimeFormat(timerInfo);
+                _TimerContainer.gameObject.SetActive(timerInfo != null && timerInfo._IsExpired == false);
             }
             else
             {
@@ -162,11 +161,11 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
             _InComeScript.SetDefinition(m_InComeBuildingDefinition, m_FreeGaneBuildingDefinition);
 
-            // The take and free game branches read d._IsExpired; a building without a timer VO
-            // counts as not expired.
+            // The take and free game branches read timerInfo._IsExpired; a building without a timer
+            // VO counts as not expired.
             if (m_InComeBuildingDefinition != null)
             {
-                if (d != null && d._IsExpired)
+                if (timerInfo != null && timerInfo._IsExpired)
                 {
                     _TakeButton.gameObject.SetActive(true);
 
@@ -225,7 +224,7 @@ namespace Assets.Main.src.app.screens.cityBuilder.view
 
             if (m_FreeGaneBuildingDefinition != null)
             {
-                if (d != null && d._IsExpired)
+                if (timerInfo != null && timerInfo._IsExpired)
                 {
                     // An expired free game timer replaces the custom button with the PLAY button,
                     // so this must run after the custom button block.

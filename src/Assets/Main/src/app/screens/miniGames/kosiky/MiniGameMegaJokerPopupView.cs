@@ -162,7 +162,7 @@ namespace Assets.Main.src.app.screens.miniGames.kosiky {
             Sequence s = DOTween.Sequence();
             // Tagged with an id so this sequence can be addressed as a group through DOTween.
             s.SetId("MegaJokerTweensId");
-            s.Insert(0f, PanelEnd.transform.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetEase(Ease.OutBack));
+            s.Insert(0f, PanelEnd.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetEase(Ease.OutBack));
 
             s.InsertCallback(0.5f, () => {
                 SetFinalWinCredit(winCredit);

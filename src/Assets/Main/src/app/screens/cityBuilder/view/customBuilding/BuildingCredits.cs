@@ -12,12 +12,11 @@ namespace Assets.Main.src.app.screens.cityBuilder.view.customBuilding {
         public Button _PlaySlots;
 
         void Awake () {
-	        _PlaySlots.onClick.AddListener(ShowSlotsGame);
+	        _PlaySlots.onClick.AddListener(ShowCredits);
         }
 
-        private void ShowSlotsGame()
+        private void ShowCredits()
         {
-            // Despite the method name, this opens the credits popup.
             SoundManager.PlaySFX(SoundModel.Instance.OpenCredits);
             ScreenHolder.Instance.ShowScreen("CreditsPopup");
         }

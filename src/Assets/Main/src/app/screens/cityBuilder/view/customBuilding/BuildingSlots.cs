@@ -29,8 +29,8 @@ namespace Assets.Main.src.app.screens.cityBuilder.view.customBuilding {
         }
 
         void Update () {
-	        // The button is hidden in VIEW mode, and in other modes is shown only while at least
-	        // one slot is unlocked.
+	        // The button is hidden in VIEW mode, and in other modes is shown only while a newly
+	        // unlocked slot has not been seen yet.
 	        if (CityBuilderMediator.Instance._CityBuilderView.GetViewMode() == CityBuilderView.ViewModeType.VIEW) {
 		        if (_InGameButton.gameObject.activeSelf) {
 			        _InGameButton.gameObject.SetActive(false);
