@@ -157,7 +157,7 @@ namespace Assets.Main.src.game.engines.tigers
 
             // Tagged with the shared Tigers id so DOTween can kill all of these tweens by that id.
             Sequence sequence = DOTween.Sequence().SetId(TigersEngine.TweensId);
-            sequence.Insert(0.0F, FeatureGameStartWindow.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
+            sequence.Insert(0.0F, FeatureGameStartWindow.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
             sequence.InsertCallback(0.6F, ShowBonusStartWindowComplete);
         }
 
@@ -189,7 +189,7 @@ namespace Assets.Main.src.game.engines.tigers
             FeatureGameEndWindow.transform.localScale = new Vector3(0, 0, 0);
 
             Sequence sequence = DOTween.Sequence().SetId(TigersEngine.TweensId);
-            sequence.Insert(0.0F, FeatureGameEndWindow.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
+            sequence.Insert(0.0F, FeatureGameEndWindow.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
             sequence.InsertCallback(0.5F, () => FeatureGameEndWindowText.SetNumberWithAnimation(LevelEngine._vyhra));
             // Closes itself after 4 s, with no button. This leaves about 3.5 s for the count-up.
             sequence.InsertCallback(4.0F, ShowBonusEndWindowComplete);
@@ -221,7 +221,7 @@ namespace Assets.Main.src.game.engines.tigers
             TigerEyeJackpotWindow.transform.localScale = new Vector3(0, 0, 0);
 
             Sequence sequence = DOTween.Sequence().SetId(TigersEngine.TweensId);
-            sequence.Insert(0.0F, TigerEyeJackpotWindow.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
+            sequence.Insert(0.0F, TigerEyeJackpotWindow.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
             sequence.InsertCallback(0.5F, () => TigerEyeJackpotWindowText.SetNumberWithAnimation(GameModel.Instance._GameState.TigersJackpot));
             sequence.InsertCallback(4.0F, ShowTigerEyeJackpotWindowComplete);
         }
