@@ -741,7 +741,7 @@ public class CityBuilderView : MonoBehaviour
 
 			//Je tam lerp?
 			Vector3 pos = layer.transform.localPosition;
-			// Field of view 1 gives about 0.347 and -1 gives about 0.653, so lerped layers scroll
+			// Field of view 1 gives about 0.347 and -1 gives about 0.903, so lerped layers scroll
 			// slower when tilted up.
 			float y = Mathf.InverseLerp(2.25f, -1.35f, _FieldOfView);
 
@@ -805,14 +805,14 @@ public class CityBuilderView : MonoBehaviour
 
 			int layerSetBuilding = _Layers.IndexOf(nearestLayer);
 			m_Moving._LayerIndex = layerSetBuilding;
-			Transform moveType = _Layers[m_Moving._LayerIndex].transform;
+			Transform layerTransform = _Layers[m_Moving._LayerIndex].transform;
 
-			if (m_Moving.transform.parent != moveType)
+			if (m_Moving.transform.parent != layerTransform)
 			{
 				// The ordering is computed with the new layer index, while the building still has
 				// its old parent.
 				SetTopOrdering(m_Moving);
-				m_Moving.transform.SetParent(moveType);
+				m_Moving.transform.SetParent(layerTransform);
 				m_Moving.transform.localScale = Vector3.one; //Ak tam dam v tom prvom tak nastavime na scale 1:1
 			}
 
@@ -882,17 +882,17 @@ public class CityBuilderView : MonoBehaviour
 
 		//Ak som dosiahol zony kde sa nema pohybovat
 
-		var weirdAnchor = (Vector3) _ScrollRect.content.anchoredPosition;
+		Vector3 anchor = _ScrollRect.content.anchoredPosition;
 
 		// A jump of more than 200 units in one frame is reverted to the previous x, so the content
 		// never snaps far in a single frame.
-		if (System.Math.Abs(weirdAnchor.x - lastPosX) > 200)
+		if (System.Math.Abs(anchor.x - lastPosX) > 200)
 		{
-			weirdAnchor.x = lastPosX;
-			_ScrollRect.content.anchoredPosition = weirdAnchor;
+			anchor.x = lastPosX;
+			_ScrollRect.content.anchoredPosition = anchor;
 		}
 
-		lastPosX = weirdAnchor.x;
+		lastPosX = anchor.x;
 
 		// UNSELECTED fires once, on the frame a drag ends.
 		if (m_lastSelected && !this.IsMoving())
@@ -929,7 +929,7 @@ public class CityBuilderView : MonoBehaviour
 
 	private void RefreshContainerAutoMove()
 	{
-		Vector3 anchor = (Vector3) _ScrollRect.content.anchoredPosition;
+		Vector3 anchor = _ScrollRect.content.anchoredPosition;
 		anchor.x += _MoveX;
 		_ScrollRect.content.anchoredPosition = anchor;
 	}
@@ -970,7 +970,7 @@ public class CityBuilderView : MonoBehaviour
 	/// </summary>
 	private bool CanContainerMove(MoveType direction)
 	{
-		Vector3 anchor = (Vector3) _ScrollRect.content.anchoredPosition;
+		Vector3 anchor = _ScrollRect.content.anchoredPosition;
 		float viewPort = _ScrollRect.gameObject.GetComponent<RectTransform>().sizeDelta.x;
 		float layerBounds = _ScrollRect.content.gameObject.GetComponent<RectTransform>().sizeDelta.x;
 		// Half of how far the content overhangs the viewport, which is the furthest the anchor may

@@ -13,6 +13,6 @@ public class CityValueInfo : UnityEngine.MonoBehaviour
         // Rebuilds the label every frame from the current city stats, so it needs no change
         // notification; the format groups thousands, e.g. 1234567 shows as "City Value:
         // $1,234,567".
-        _Tittle.text = string.Format("City Value: ${0:#,##0}", Assets.Main.src.app.screens.cityBuilder.def.CityHelper.GetCityStats()._CityValue);
+        _Tittle.text = string.Format("City Value: ${0:#,##0}", CityHelper.GetCityStats()._CityValue);
 	}
 }

@@ -10,11 +10,11 @@ public class GoogleAnalyticsV3 {
     {
     }
 
-    public void LogEvent(string crosspromo, string p1, string p2, int p3)
+    public void LogEvent(string category, string action, string label, int value)
     {
     }
 
-    public void LogEvent(string v, string chlievik, string levelChipRunner, long spinsOnSlot4CountCurrentSession)
+    public void LogEvent(string category, string action, string label, long value)
     {
     }
 

@@ -58,7 +58,7 @@ public class MainContext : MonoBehaviour {
             UpdateSingleton.Instance.Add(TimeoutSingleton.XUpdateFunction);
             
             // The first launch counts too.
-            Assets.Main.src.app.model.GameModel.Instance._GameState.SessionCounter++;
+            GameModel.Instance._GameState.SessionCounter++;
         
             SlotsFactory.Init();
             BuildingFactory.Init(GameModel.Instance._CityBuilderState);
@@ -105,9 +105,9 @@ public class MainContext : MonoBehaviour {
         }
     }
     
-    void OnApplicationFocus(bool pauseStatus)
+    void OnApplicationFocus(bool hasFocus)
     {
-        if (pauseStatus == true)
+        if (hasFocus == true)
         {
         }
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Shows screens and popups by their prefab id. A screen (an id ending in "Screen") is made once
 /// and kept, hidden while another screen shows; popups stack over it and are destroyed when
-/// closed; both screens exist from the start. SIGNAL_SCREEN_CHANGED tells the id now on top after every show and close.
+/// closed; both screens are made at the start. SIGNAL_SCREEN_CHANGED tells the id now on top after every show and close.
 /// </summary>
 public class ScreenHolder : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class ScreenHolder : MonoBehaviour
 
     private void Start()
     {
-        // The scene holds every screen from the start; those not shown yet wait hidden.
+        // Both screens are made at the start; those not shown yet wait hidden.
         foreach (string id in new[] { ScreenIds.CityBuilderScreen, ScreenIds.LevelScreen })
         {
             if (!m_Screens.ContainsKey(id) && (m_Screens[id] = Create(id)) != null)

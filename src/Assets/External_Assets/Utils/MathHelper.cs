@@ -62,12 +62,12 @@ namespace Assets.External_Assets.Utils
             Vector3 waypointB = waypoints[currentWaypointIndex + 1];
 
             // Waypoint size (persentage)
-            float waypointSize = 1.0f / (float)indexLast;
+            float waypointSize = 1.0f / indexLast;
             // The part of t within the current segment, rescaled to 0..1 by _getT below.
             float currentMoveSize = t - currentWaypointIndex * waypointSize;
-            float t2 = _getT(0, waypointSize, currentMoveSize);
+            float localT = _getT(0, waypointSize, currentMoveSize);
 
-            return _pointOnLine(waypointA, waypointB, t2);
+            return _pointOnLine(waypointA, waypointB, localT);
         }
 
         public static float AngleDirectionFromPosition(Vector3 start, Vector3 goal)
@@ -76,13 +76,13 @@ namespace Assets.External_Assets.Utils
             float dirY = goal.y - start.y;
             // Arguments are swapped compared with the usual Atan2(y, x), so 0 degrees points along
             // +Y and angles grow clockwise; the constant converts radians to degrees.
-            return Mathf.Atan2(dirX, dirY) * 57.29578F;
+            return Mathf.Atan2(dirX, dirY) * Mathf.Rad2Deg;
         }
 
         public static Vector3 VectorFromAngle(float currentAngle)
         {
             // Inverse of AngleDirectionFromPosition: 0 degrees gives (0, 1), 90 gives (1, 0).
-            return new Vector3(Mathf.Sin(0.017453292F * currentAngle), Mathf.Cos(0.017453292F * currentAngle));
+            return new Vector3(Mathf.Sin(Mathf.Deg2Rad * currentAngle), Mathf.Cos(Mathf.Deg2Rad * currentAngle));
         }
 
         public static Vector3 VectorDirectionFromPosition(Vector3 start, Vector3 goal)

@@ -33,22 +33,22 @@ namespace Assets.External_Assets.Utils
                 dictonary[id] = lT;
             }
 
-            TimeObject lTime2 = dictonary[id];
+            TimeObject lTimeObject = dictonary[id];
 
-            if (lTime >= lTime2._time + maxTime + maxTime)
+            if (lTime >= lTimeObject._time + maxTime + maxTime)
             {
-                lTime2._time = lTime;
+                lTimeObject._time = lTime;
                 return true;
             }
             else
             {
-                if (lTime >= lTime2._time + maxTime)
+                if (lTime >= lTimeObject._time + maxTime)
                 {
                     // Approximately lets sance = 1 always pass even though Random.value can equal
                     // 1.
                     if (Mathf.Approximately(sance, 1) || sance > UnityEngine.Random.value)
                     {
-                        lTime2._time = lTime;
+                        lTimeObject._time = lTime;
                         return true;
                     }
                 }

@@ -1664,7 +1664,7 @@ namespace Assets.Main.src.app
                                                     false,
                                                     CustomButtonScript.ButtonStyle.PAID_PLAY
                                 ));
-                // If FreeGameBuildingDefinition derives from TimeActionBuildingDefinition, this
+                // FreeGameBuildingDefinition derives from TimeActionBuildingDefinition, so this
                 // entry counts toward the one-time-action-per-id rule for Gold Basket.
                 m_AllList.Add(new FreeGameBuildingDefinition(
                                                     BuildingGoldBasket,
@@ -1698,11 +1698,11 @@ namespace Assets.Main.src.app
                 // rather than adds.
                 for (int i = 0; i < m_AllList.Count; i++)
                 {
-                    ABuildingDefinition ia = m_AllList[i];
-                    Type type = ia.GetType();
+                    ABuildingDefinition definition = m_AllList[i];
+                    Type type = definition.GetType();
                     if (!m_AllDefinitions.ContainsKey(type)) m_AllDefinitions[type] = new Dictionary<string, ABuildingDefinition>();
                     Dictionary<string, ABuildingDefinition> dict = m_AllDefinitions[type];
-                    dict[ia._BuildingDefinitionId] = ia;
+                    dict[definition._BuildingDefinitionId] = definition;
                 }
 
                 // This second pass also files every definition whose class derives from
@@ -1710,29 +1710,29 @@ namespace Assets.Main.src.app
                 // GetDefinition<TimeActionBuildingDefinition>(id) find it without knowing the
                 // concrete class. Only subclasses qualify: IsSubclassOf is false for the type
                 // itself, and those were already indexed by the first pass.
-                Type type2 = typeof(TimeActionBuildingDefinition);
+                Type timeActionType = typeof(TimeActionBuildingDefinition);
                 for (int i = 0; i < m_AllList.Count; i++)
                 {
 
-                    if (m_AllList[i].GetType().IsSubclassOf(type2))
+                    if (m_AllList[i].GetType().IsSubclassOf(timeActionType))
                     {
-                        if (!m_AllDefinitions.ContainsKey(type2)) m_AllDefinitions[type2] = new Dictionary<string, ABuildingDefinition>();
-                        Dictionary<string, ABuildingDefinition> dict = m_AllDefinitions[type2];
+                        if (!m_AllDefinitions.ContainsKey(timeActionType)) m_AllDefinitions[timeActionType] = new Dictionary<string, ABuildingDefinition>();
+                        Dictionary<string, ABuildingDefinition> dict = m_AllDefinitions[timeActionType];
                         dict[m_AllList[i]._BuildingDefinitionId] = m_AllList[i];
                     }
 
                 }
 
-                // Only the key set of chc matters for duplicate detection; the stored empty values
-                // are never read.
-                Dictionary<string, string> chc = new Dictionary<string, string>();
+                // Only the key set of timeActionIds matters for duplicate detection; the stored empty
+                // values are never read.
+                Dictionary<string, string> timeActionIds = new Dictionary<string, string>();
                 for (int i = 0; i < m_AllList.Count; i++)
                 {
                     if (m_AllList[i] is TimeActionBuildingDefinition)
                     {
-                        if (!chc.ContainsKey(m_AllList[i]._BuildingDefinitionId))
+                        if (!timeActionIds.ContainsKey(m_AllList[i]._BuildingDefinitionId))
                         {
-                            chc[m_AllList[i]._BuildingDefinitionId] = string.Empty;
+                            timeActionIds[m_AllList[i]._BuildingDefinitionId] = string.Empty;
                         }
                         else
                         {
@@ -1752,7 +1752,7 @@ namespace Assets.Main.src.app
                 // into its own chain, would loop forever.
                 for (int i = 0; i < m_AllList.Count; i++)
                 {
-                    var bd = m_AllList[i] as Assets.Main.src.app.screens.cityBuilder.def.BuildingDefinition;
+                    var bd = m_AllList[i] as BuildingDefinition;
                     // Entries not flagged as a first building are written here only when some
                     // first building's chain reaches them. Otherwise their __CurrentUpgrade,
                     // __TotalPrice and __TotalUpgrades keep whatever the definition class starts
@@ -1938,15 +1938,15 @@ namespace Assets.Main.src.app
         /// or in the TimeActionBuildingDefinition bucket filled in Init. An unknown id or an
         /// unindexed type returns null. A null id throws from ContainsKey.
         /// </summary>
-        public static T GetDefinition<T>(string definition) where T : ABuildingDefinition
+        public static T GetDefinition<T>(string id) where T : ABuildingDefinition
         {
             Type type = typeof(T);
             if (m_AllDefinitions.ContainsKey(type))
             {
                 Dictionary<string, ABuildingDefinition> dictDefinition = m_AllDefinitions[type];
-                if (dictDefinition.ContainsKey(definition))
+                if (dictDefinition.ContainsKey(id))
                 {
-                    return (T)dictDefinition[definition];
+                    return (T)dictDefinition[id];
                 }
                 return default(T);
             }
@@ -1954,7 +1954,7 @@ namespace Assets.Main.src.app
         }
         /// <summary>
         /// These are static fields rather than constants. They are initialised before Init can run,
-        /// so the income entries below read the assigned paths.
+        /// so the income entries in Init read the assigned paths.
         /// </summary>
         public static string PrefabBuildingAnimation = "Prefabs/CityBuilder/BuildingAnimation";
         public static string PrefabUpgradeAnimation = "Prefabs/CityBuilder/UpgradeAnimation";
@@ -1983,10 +1983,10 @@ namespace Assets.Main.src.app
         /// </summary>
         public static Building CreateBuilding(string id)
         {
-            BuildingDefinition ia = GetDefinition<BuildingDefinition>(id);
-            var building = LoadResourcesCache.Instance.LoadAndInit<Building>(ia._Prefab);
-            building._IsDecor = ia._IsDecor;
-            building._BuildingDefinitionId = ia._BuildingDefinitionId;
+            BuildingDefinition definition = GetDefinition<BuildingDefinition>(id);
+            var building = LoadResourcesCache.Instance.LoadAndInit<Building>(definition._Prefab);
+            building._IsDecor = definition._IsDecor;
+            building._BuildingDefinitionId = definition._BuildingDefinitionId;
             return building;
         }
 

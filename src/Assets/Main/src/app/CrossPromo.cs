@@ -249,7 +249,6 @@ namespace Assets.Main.src.app
         /// </summary>
         public bool TryToGetReward()
         {
-            const bool trueConst = true;
             CrossPromoItemVO installaedItem = null;
             var localItems = GameModel.Instance._GameState.CrossPromoItems;
             for (int i = 0; i < localItems.Count; i++)
@@ -265,7 +264,7 @@ namespace Assets.Main.src.app
             {
                 string packageName = installaedItem._PackageName;
                 
-                if (AndroidNativeFunctions.isInstalledApp(packageName) == trueConst)
+                if (AndroidNativeFunctions.isInstalledApp(packageName) == true)
                 {
                     // Marked rewarded and saved in the same step so the same install cannot pay
                     // twice.
@@ -295,9 +294,7 @@ namespace Assets.Main.src.app
             }
             else
             {
-                var result = TryToGetReward();
-
-                if (!result)
+                if (!TryToGetReward())
                 {
                     TryToShowCrossPromo();
                 }

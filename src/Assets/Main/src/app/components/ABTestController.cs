@@ -59,19 +59,19 @@ namespace Assets.Main.src.app.components
         /// </summary>
         public static bool TryToRemove(ABTestVO test)
         {
-            var id = GameModel.Instance._GameState.AbTestList.Find(x => x.TestVariant == test.TestVariant);
-            if (id != null)
+            var savedTest = GameModel.Instance._GameState.AbTestList.Find(x => x.TestVariant == test.TestVariant);
+            if (savedTest != null)
             {
-                GameModel.Instance._GameState.AbTestList.Remove(id);
+                GameModel.Instance._GameState.AbTestList.Remove(savedTest);
                 return true;
 
             }
             return false;
         }
 
-        public static bool IsTestActive(ABTestVO testId)
+        public static bool IsTestActive(ABTestVO test)
         {
-            return GameModel.Instance._GameState.AbTestList.Any(testVo => testVo.TestId == testId.TestId && testVo.TestVariant == testId.TestVariant);
+            return GameModel.Instance._GameState.AbTestList.Any(testVo => testVo.TestId == test.TestId && testVo.TestVariant == test.TestVariant);
         }
         #endregion
     }

@@ -102,7 +102,7 @@ namespace Assets.Main.src.app.components
 			else
 			{	
 				IsBrainActive = true;
-				MaxWinBrainCreditLimit = StoreInventory.GetItemBalance("soft_currency") + (int)(credit * LastRandomCreditMultiplier);
+				MaxWinBrainCreditLimit = StoreInventory.GetItemBalance(PaymentsScript.SOFT_CURRENCY) + (int)(credit * LastRandomCreditMultiplier);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace Assets.Main.src.app.components
 				else
 				{	
 					IsBrainActive = true;
-					MaxWinBrainCreditLimit = StoreInventory.GetItemBalance("soft_currency") + (int)(credit * LastRandomCreditMultiplier);
+					MaxWinBrainCreditLimit = StoreInventory.GetItemBalance(PaymentsScript.SOFT_CURRENCY) + (int)(credit * LastRandomCreditMultiplier);
 				}
 			}
 		}
@@ -189,7 +189,7 @@ namespace Assets.Main.src.app.components
 				}
 				else
 				{
-					if ((StoreInventory.GetItemBalance("soft_currency") + winCreditAfterDouble) <= MaxWinBrainCreditLimit)
+					if ((StoreInventory.GetItemBalance(PaymentsScript.SOFT_CURRENCY) + winCreditAfterDouble) <= MaxWinBrainCreditLimit)
 					{
 						return RISK_ALWAS_WIN;
 					}
@@ -272,7 +272,7 @@ namespace Assets.Main.src.app.components
 				}
 
 				LastRandomCreditMultiplier = Random.Range(BRAIN_CREDIT_MIN_BONUS_MULTIPLIER, BRAIN_CREDIT_MAX_BONUS_MULTIPLIER);
-				MaxWinBrainCreditLimit = StoreInventory.GetItemBalance("soft_currency") + (int)(coinsReward * LastRandomCreditMultiplier);
+				MaxWinBrainCreditLimit = StoreInventory.GetItemBalance(PaymentsScript.SOFT_CURRENCY) + (int)(coinsReward * LastRandomCreditMultiplier);
 
 				BrainSpinsLeft += luckySpinsReward;
 

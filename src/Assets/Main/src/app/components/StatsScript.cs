@@ -60,8 +60,8 @@ namespace Assets.Main.src.app.components
         void Start()
         {
             //odoslat štatistiku o otočeniach na mate
-            int levelID = (int) (GameModel.Instance._GameState.CurrentLevel.LevelID / 10F);
-            string locationName = "Chlievik - " + levelID;
+            int levelGroup = (int) (GameModel.Instance._GameState.CurrentLevel.LevelID / 10F);
+            string locationName = "Chlievik - " + levelGroup;
             // This value stays if every counter is zero, so the "most played" event is still sent
             // once with this placeholder.
             string slotid = "Levels/null";
@@ -195,8 +195,6 @@ namespace Assets.Main.src.app.components
             GameModel.Instance._GameState.SpinsOnSlot4CountCurrentSession = 0;
 
             GameModel.Instance._GameState.SpinsOnSlot5CountCurrentSession = 0;
-
-            GameModel.Instance._GameState.SpinsOnSlot6CountCurrentSession = 0;
 
             GameModel.Instance._GameState.SpinsOnSlot6CountCurrentSession = 0;
 

@@ -15,11 +15,6 @@ namespace Assets.Main.src.app.model
     /// </summary>
     public class ProfileScript : MonoBehaviour
     {
-        /// <summary>
-        /// The name does not match the use: GetRewardExperienceByBet compares this against a bet of
-        /// 10, and MEGA_WIN_MULTIPLIER_MIN against a bet of 20. Changing either value also changes
-        /// which bets earn 10 and 15 experience.
-        /// </summary>
         public const int BIG_WIN_MULTIPLIER_MIN = 10;
         public const int MEGA_WIN_MULTIPLIER_MIN = 20;
         public static ProfileScript Instance;
@@ -143,11 +138,11 @@ namespace Assets.Main.src.app.model
         {
             // A bet that is not in BetList falls through to 250 experience.
             int result = 250;
-            if (bet == BIG_WIN_MULTIPLIER_MIN)
+            if (bet == 10)
             {
                 result = 10;
             }
-            else if (bet == MEGA_WIN_MULTIPLIER_MIN)
+            else if (bet == 20)
             {
                 result = 15;
             }

@@ -110,7 +110,7 @@ namespace Assets.Main.src.app.tutorial
                 // steps depend on popups opened earlier in the same session.
                 if (GameModel.Instance._GameState.TutorialStepIdCurrent == 0 || GameModel.Instance._GameState.TutorialStepIdCurrent == Step2Id || GameModel.Instance._GameState.TutorialStepIdCurrent == Step3Id)
                 {
-                    GameModel.Instance._GameState.TutorialStepIdCurrent = 1;
+                    GameModel.Instance._GameState.TutorialStepIdCurrent = Step1Id;
                     GameModel.Instance.Save(false);
                 }
 
@@ -127,10 +127,9 @@ namespace Assets.Main.src.app.tutorial
                     GameModel.Instance.Save(false);
                 }
 
-                // Compares the level id with a step constant, so from level 15 on the tutorial
-                // jumps straight to step 17, the done state. This runs after the reset above and
-                // overrides it.
-                if (GameModel.Instance._GameState.CurrentLevel.LevelID >= Step15Id)
+                // From level 15 on the tutorial jumps straight to step 17, the done state. This
+                // runs after the reset above and overrides it.
+                if (GameModel.Instance._GameState.CurrentLevel.LevelID >= 15)
                 {
                     GameModel.Instance._GameState.TutorialStepIdCurrent = Step17Id;
                     GameModel.Instance.Save(false);

@@ -135,11 +135,11 @@ namespace Assets.Main.src.app.components.ads
 			AdsController.Helpers.DebugMessage ("OnLoadFailed: " + this.settings.TypeAd + " (" + this.settings.Id + ") : " + reason);
 			// The index check is read before failed is incremented, and a retry delay is scheduled
 			// only if reload-on-fail is set or the index can shift.
-			var shouldEDGE = AdsController.Instance.CanShiftIndex (this.settings.TypeAd);
+			var canShiftIndex = AdsController.Instance.CanShiftIndex (this.settings.TypeAd);
 			this.failed++;
 
-			// Wait a bit iff we have some action to do or we're in DEBUG
-			if (AdsController.Config.ReloadOnFail || shouldEDGE)
+			// Wait a bit iff we reload on fail or can move on to the next unit
+			if (AdsController.Config.ReloadOnFail || canShiftIndex)
 				AdsController.Instance.ResetTimer (AdsController.Config.GracePeriod);
 		}
 

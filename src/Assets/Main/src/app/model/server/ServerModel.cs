@@ -90,9 +90,9 @@ namespace Assets.Main.src.app.model.server
                     SaveToPlayerPrefs();
                 }
 
-                DateTimeSerializeVO th20Free = new DateTimeSerializeVO();
-                th20Free.DateTime = DateTime.UtcNow.Add(TimeSpan.FromSeconds(15));
-                SimpleLocalStorage.Set(LastCheckTime, th20Free);
+                DateTimeSerializeVO t_lastCheck = new DateTimeSerializeVO();
+                t_lastCheck.DateTime = DateTime.UtcNow.Add(TimeSpan.FromSeconds(15));
+                SimpleLocalStorage.Set(LastCheckTime, t_lastCheck);
             }
             catch (System.Exception)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Greys out the graphic on its object through its own copy of the material.
+/// Greys out the graphic on its object through its material, creating one if it has none.
 /// </summary>
 public class DynamicMaterial : MonoBehaviour
 {
